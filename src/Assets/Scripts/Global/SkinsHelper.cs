@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class SkinsHelper {
+
+	public static GUISkin MenuSkin = (GUISkin) Resources.Load ("MenuGUISkin");
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class TexturesHelper {
+	
+	public static Texture2D ButtonBackTexture = (Texture2D) Resources.Load("ButtonBack");
+}

@@ -1,0 +1,50 @@
+using Pelvefen.Infrastructure.Framework.Commons.Mobile;
+using Pelvefen.SocialGamingNetwork;
+
+namespace iBattleships.Versioning
+{
+	public abstract class GameVersionSocialGamingNetworkManagerBase : IGameVersionSocialGamingNetworkManager
+	{
+		#region Constructors
+
+		protected GameVersionSocialGamingNetworkManagerBase()
+		{
+		}
+
+		#endregion
+    
+        #region Properties
+
+        public bool SupportsLeaderboards
+        {
+            get;
+            protected set;
+        }
+        
+        public bool SupportsAchievements
+        {
+            get;
+            protected set;
+        }
+        
+        public IGameVersionAchievementsManager AchievementsManager
+        {
+            get;
+            protected set;
+        }
+        
+        public IGameVersionLeaderboardsManager LeaderboardsManager
+        {
+            get;
+            protected set;
+        }
+
+        public ISGNFactory SGNFactory
+        {
+            get;
+            protected set;
+        }
+
+        #endregion
+    }
+}

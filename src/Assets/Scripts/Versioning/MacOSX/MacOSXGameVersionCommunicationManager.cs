@@ -1,0 +1,17 @@
+namespace iBattleships.Versioning.MacOSX
+{
+    public class MacOSXGameVersionCommunicationManager : GameVersionCommunicationManagerBase
+    {
+        #region Constructors
+
+        public MacOSXGameVersionCommunicationManager()
+        {
+            SupportsBluetooth = false;
+            SupportsGameCenter = false;
+            SupportsGlobalServer = true;
+            SupportsLan = true;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+namespace iBattleships.Versioning
+{
+    public class SimpleGameVersionLeaderboardsManager : GameVersionLeaderboardsManagerBase
+    {
+        #region Constructors
+
+        public SimpleGameVersionLeaderboardsManager(string worldRankingId)
+        {
+            WorldRankingId = worldRankingId;
+        }
+        #endregion
+	}
+}

@@ -1,0 +1,13 @@
+namespace iBattleships.Versioning
+{
+	public class SimpleGameVersionLinksManager : GameVersionLinksManagerBase
+	{
+        #region Constructors
+
+        public SimpleGameVersionLinksManager(string reviewLink)
+        {
+            ReviewLink = reviewLink;
+        }
+        #endregion
+	}
+}

@@ -1,0 +1,11 @@
+using Pelvefen.Logging;
+
+public class NPCInputInfo
+{
+		public bool HasHitShipInLastFire;
+		public bool HasSankShipInLastFire;
+		public SquareScript LastSquareFired;
+		public SquareScript LastSquareFiredScript;
+		public SquareScript LastSquareFiredWithShip;
+		public SquareScript LastSquareFiredWithShipScript;
+}

@@ -1,0 +1,59 @@
+using System;
+using UnityEngine;
+
+public class NPCMediumAI : NPCHardAI
+{
+
+		public NPCMediumAI ()
+		{}
+
+		public override void DeployArmada ()
+		{
+				Initialize ();
+				RedeployUntilLessThanCollisionPoints (5);
+		}
+
+		protected override SquareAIInfo GetBestSquareToFire ()
+		{
+				var orderedSquares = GetSquaresOrdered ();
+				var range = System.Convert.ToInt32 (orderedSquares.Count / 12);
+				return orderedSquares [UnityEngine.Random.Range (0, range)];
+		}
+
+		protected override void UseDoubleDamageBonus (IBonus mineBonus, NPCInputInfo input)
+		{
+				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+				Fire (input);
+		}
+
+		protected override void UseForceFieldBonus (ForceFieldBonus bonus, NPCInputInfo input)
+		{
+				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+
+				var board = BoardScript.EnemyBoardScript;
+				var squarePossibilities = board.GetSquaresNotHit ();
+				ForceFieldBonus.CreateForceField (squarePossibilities [UnityEngine.Random.Range (0, squarePossibilities.Count)]);
+				Fire (input);
+		}
+
+		protected override void UseRadarBonus (RadarBonus mineBonus, NPCInputInfo input)
+		{
+				base.UseRadarBonus (mineBonus, input);
+		}
+
+		protected override void UseMultiFireBonus (MultiFireBonus nultiFireBonus, NPCInputInfo input)
+		{
+				base.UseMultiFireBonus (nultiFireBonus, input);
+		}
+
+		protected override void UserGhostShipBonus (GhostShipBonus bonus, NPCInputInfo input)
+		{
+				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+				Fire (input);
+		}
+
+		protected override void UseTeleguidedBonus (TeleguidedBonus teleguidedBonus, NPCInputInfo input)
+		{
+				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+		}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class EmptyPlayerUpdateStrategy : IPlayerUpdateStrategy
+{
+		public EmptyPlayerUpdateStrategy ()
+		{}
+		
+		public void Update (PlayerScript playersScript)
+		{
+
+		}
+}

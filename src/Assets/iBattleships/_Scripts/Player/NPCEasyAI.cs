@@ -1,0 +1,58 @@
+using UnityEngine;
+using System.Linq;
+using System.Collections;
+using System.Collections.Generic;
+
+public class NPCEasyAI : NPCHardAI
+{   
+	public override void DeployArmada ()
+	{
+		Initialize ();
+	}
+
+	protected override SquareAIInfo GetBestSquareToFire ()
+	{
+		List<SquareAIInfo> squaresOrderedByDistanceAndProa	= GetSquaresOrdered ();
+		
+		//Create a base of 12.5% of total squares of board and pick just this base to fire
+		return squaresOrderedByDistanceAndProa [Random.Range (0, System.Convert.ToInt32(squaresOrderedByDistanceAndProa.Count / 8))];
+	}
+	
+	protected override void UseDoubleDamageBonus (IBonus mineBonus, NPCInputInfo input)
+	{
+		BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+		Fire (input);
+	}
+	
+	protected override void UseForceFieldBonus (ForceFieldBonus bonus, NPCInputInfo input)
+	{
+		BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+		
+		IList<SquareScript> squaresNotHit = (BoardScript.EnemyBoardScript.GetSquaresNotHit ());
+		ForceFieldBonus.CreateForceField (squaresNotHit [Random.Range (0, squaresNotHit.Count)]);
+		
+		Fire (input);
+	}
+	
+	protected override void UseRadarBonus (RadarBonus mineBonus, NPCInputInfo input)
+	{
+		BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+		Fire (input);
+	}
+
+	protected override void UseMultiFireBonus (MultiFireBonus nultiFireBonus, NPCInputInfo input)
+	{
+		BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+	}
+
+	protected override void UserGhostShipBonus (GhostShipBonus bonus, NPCInputInfo input)
+	{
+		BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+		Fire (input);
+	}
+
+	protected override void UseTeleguidedBonus (TeleguidedBonus teleguidedBonus, NPCInputInfo input)
+	{
+		BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
+	}
+}

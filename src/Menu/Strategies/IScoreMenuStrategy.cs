@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace iBattleships.Menu.Strateties
+{
+    public interface IScoreMenuStrategy
+        : IMenuStrategy
+    {
+        void ShowWorldRanking();
+        void ShowAchievements();
+    }
+}

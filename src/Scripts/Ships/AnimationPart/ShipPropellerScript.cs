@@ -1,0 +1,47 @@
+using UnityEngine;
+
+[AddComponentMenu("iBattleships/Game objects/ShipPropellerScript")]
+public class ShipPropellerScript : MonoBehaviour {
+    
+    #region Public fields
+
+    public bool AutoStart;
+
+    #endregion
+
+    #region Unity methods
+
+    void Awake () {
+        if (AutoStart) {
+            AnimatePropeller();
+        }
+    }
+
+    #endregion
+
+    #region Private methods
+    
+    private void OnCombatStart () {
+        if (!AutoStart) {
+            AnimatePropeller();
+        }
+    }
+
+    private void AnimatePropeller () {
+        Transform transformProper = this.transform.FindChild("Proper");
+        iTweenHelper.RotateBy(transformProper.gameObject,
+            new object[] {
+            "islocal", true,
+            "z", 1.0F,
+            "time", 5.0F,
+            "easetype", iTween.EaseType.linear,
+            "looptype", iTween.LoopType.loop
+            });
+
+        if (PlayerScript.Instance.IsMyTurn) {
+            iTween.Pause(transformProper.gameObject);
+        }
+    }
+
+    #endregion
+}

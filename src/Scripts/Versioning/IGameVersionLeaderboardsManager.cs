@@ -1,0 +1,7 @@
+namespace iBattleships.Versioning
+{
+	public interface IGameVersionLeaderboardsManager
+	{
+		string WorldRankingId { get; }
+	}
+}

@@ -1,0 +1,12 @@
+namespace iBattleships.Versioning
+{
+	public interface IGameVersionQualityManager
+	{
+		int QualityIndex { get; }
+
+		bool SupportsHighDefinitionsFeatures { get; }
+
+		SHDeviceGeneration[] BestQualityDevices { get; }
+		SHDeviceGeneration[] GoodQualityDevices { get; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace iBattleships.Versioning
+{
+	public interface IGameVersionUIManager
+	{
+		bool HasQuitMenuItem { get; }
+		bool HasScoreMenuItem { get; }
+	}
+}
