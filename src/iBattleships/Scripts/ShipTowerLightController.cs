@@ -1,5 +1,4 @@
 using UnityEngine;
-using SH;
 using iBattleships.Versioning;
 
 [AddComponentMenu("iBattleships/Game objects/ShipTowerLightController")]

@@ -1,6 +1,4 @@
 using UnityEngine;
-using SH;
-using SH.Network.MessageConverters;
 using Pelvefen.Logging;
 using iBattleships.Global;
 

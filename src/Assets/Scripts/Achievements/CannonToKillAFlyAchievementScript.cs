@@ -24,7 +24,7 @@ public class CannonToKillAFlyAchievementScript : AchievementBaseScript
     {
         if (
             m_hasUsedHorizontalBomberBonus &&
-            ShipScript.GetModel(ship) == ShipModel.Scout &&
+            ShipScript.GetModel(ship) == ShipModel.Submarine &&
             m_remainingHitsBeforeFire - 1 == BoardScript.EnemyBoardScript.GetRemainingHitsOfRealShips()
         )
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SH.Network.MessageConverters;
 
 public class CombatInfoScript : MonoBehaviour {
 	private float m_timeWhenCombatStart;

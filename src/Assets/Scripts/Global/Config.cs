@@ -1,5 +1,4 @@
 using UnityEngine;
-using SH.Models;
 
 public static class Config {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Pelvefen.Common;
-using SH;
 using iBattleships.Versioning;
 using iBattleships.Global;
 

@@ -61,7 +61,7 @@ public class BottomMessageBarController : MonoBehaviour
 	void Start ()
 	{
 		// Registra no manager de achievements. 
-		LANVANIA.AchievementManager.AchievementUpdated += (sender, e) =>
+		SGN.AchievementManager.AchievementUpdated += (sender, e) =>
 			{
 					var achievement = e.Achievement;
 				if (achievement.Percent == 100)

@@ -30,7 +30,7 @@ public class WeAllLiveInAAchievementScript : AchievementBaseScript
                 {
                     var shipScript = ships[i].GetComponent<ShipScript>();
 
-                    if (shipScript.GetModel() == ShipsModelType.Battleship && shipScript.RemainingHits == 1)
+                    if (shipScript.GetModel() == ShipModel.Battleship && shipScript.RemainingHits == 1)
                     {
                         Unlock();
                     }

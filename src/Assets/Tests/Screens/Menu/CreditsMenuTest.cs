@@ -2,7 +2,7 @@ using System.Globalization;
 using UnityEngine;
 using Pelvefen.HUD.EZGUI;
 using iBattleships.Tests;
-using Globalization;
+using static Globalization;
 using NUnit.Framework;
 
 public class CreditsMenuTest : TestScript

@@ -91,7 +91,7 @@ public class GameOverMenuController : SHMenuControllerBase
 
     private void PrepareButtons()
     {
-        if (LevelLoaderScript.Instance.GameMode == GameMode.Singleplayer)
+        if (LevelLoaderScript.Instance.GameMode == GameMode.SinglePlayer)
         {
             var globalization = Globalization.Texts;
             TryButton.scriptWithMethodToInvoke = this;

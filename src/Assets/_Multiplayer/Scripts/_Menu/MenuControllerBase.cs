@@ -21,7 +21,7 @@ public abstract class MenuControllerBase : SHMenuControllerBase
         if (s_dayWater == null)
         {
             s_dayWater = GameObject.Find("Enviroment/DayWater");
-            s_nightWater = GameObject.Find("Enviroment/DayWater");
+            s_nightWater = GameObject.Find("Enviroment/NightWater");
             s_ships = GameObject.Find("Ships");
         }
     }

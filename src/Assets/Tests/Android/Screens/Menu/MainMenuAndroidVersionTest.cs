@@ -1,7 +1,7 @@
 using UnityEngine;
 using Pelvefen.HUD.EZGUI;
 using iBattleships.Tests;
-using Globalization;
+using static Globalization;
 using NUnit.Framework;
 
 public class MainMenuAndroidVersionTest : TestScript

@@ -19,7 +19,7 @@ public class MultiplayerStatusMenuController : SHMenuControllerBase
 	{
 		IsShowning	= false;
 
-		if (LevelLoaderScript.Instance.GameMode == GameModeType.Singleplayer) {
+		if (LevelLoaderScript.Instance.GameMode == GameMode.SinglePlayer) {
 			DestroyPanel ();
 			return;
 		}
