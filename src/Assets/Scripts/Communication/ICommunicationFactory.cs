@@ -1,0 +1,5 @@
+public interface ICommunicationFactory
+{
+	ICommunicator CreateCommunicator ();
+	IVoiceChat CreateVoiceChat ();
+}

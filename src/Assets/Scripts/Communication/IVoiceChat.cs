@@ -1,0 +1,4 @@
+public interface IVoiceChat
+{
+	bool Enabled { get; set; }
+}

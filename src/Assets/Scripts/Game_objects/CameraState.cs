@@ -1,0 +1,8 @@
+public enum CameraState
+{
+	ShowingPlayerBoard,
+	ShowingEnemyBoard,
+	ShowingManualDeploy,
+	ShowingHitShip,
+	FollowingMissile
+}

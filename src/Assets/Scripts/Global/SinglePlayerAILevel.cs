@@ -1,0 +1,7 @@
+public enum SinglePlayerAILevel
+{
+	Easy,
+	Medium,
+	Hard,
+	Extreme
+}

@@ -1,0 +1,5 @@
+public enum CameraView
+{
+	EnemyTop,
+	PlayerTop
+}

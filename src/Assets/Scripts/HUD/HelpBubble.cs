@@ -1,0 +1,7 @@
+public enum HelpBubble
+{
+	Bonus,
+	Deploy,
+	Fire,
+	ForceField
+}

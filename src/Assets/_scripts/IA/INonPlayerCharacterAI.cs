@@ -1,0 +1,5 @@
+public interface INonPlayerCharacterAI
+{
+	void DeployArmada();
+	void PlayTurn(NPCInputInfo input);
+}

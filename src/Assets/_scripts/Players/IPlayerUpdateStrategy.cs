@@ -1,0 +1,4 @@
+public interface IPlayerUpdateStrategy
+{
+	void Update(PlayerScript player);
+}

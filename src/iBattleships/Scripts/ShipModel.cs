@@ -1,0 +1,8 @@
+public enum ShipModel
+{
+	Submarine,
+	Destroyer,
+	Cruiser,
+	Battleship,
+	GhostShip
+}
