@@ -13,7 +13,7 @@ public static partial class Scenes
 		hudCamera.orthographic = true;
 		hudCamera.orthographicSize = 10;
 		hudCamera.transform.position = new Vector3 (0, 500, 0);
-		Transform hud = New ("HUD", hudCamera.transform).transform;
+		Transform hud = New ("HUD", null).transform;
 
 		BonusBarController playerBonusBar = BonusBar ("PlayerBonusBar", hud, true);
 		BonusBarController enemyBonusBar = BonusBar ("EnemyBonusBar", hud, false);

@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 // One line per message: fields joined by tabs; backslash escapes tab (\t), newline (\n), return (\r) and itself.
@@ -182,22 +183,10 @@ public class GlobalServer
 
 	public static string[] Split (string line)
 	{
-		List<string> fields = new List<string> ();
-		StringBuilder field = new StringBuilder ();
-		for (int i = 0; i < line.Length; i++) {
-			char c = line [i];
-			if (c == '\t') {
-				fields.Add (field.ToString ());
-				field.Length = 0;
-			} else if (c == '\\' && i + 1 < line.Length) {
-				c = line [++i];
-				field.Append (c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
-			} else {
-				field.Append (c);
-			}
-		}
-		fields.Add (field.ToString ());
-		return fields.ToArray ();
+		return Array.ConvertAll (line.Split ('\t'), f => Regex.Replace (f, @"\\(.)", m => {
+			char c = m.Groups [1].Value [0];
+			return c == 't' ? "\t" : c == 'n' ? "\n" : c == 'r' ? "\r" : c.ToString ();
+		}));
 	}
 	#endregion
 

@@ -149,16 +149,19 @@ namespace iBattleships.Communication
 		protected void Write (params string[] fields)
 		{
 			string line = MessageFraming.Join (fields) + "\n";
+			StreamWriter writer;
 			lock (s_open) {
-				if (m_writer == null) {
+				writer = m_writer;
+				if (writer == null) {
 					m_pending.Add (line);
 					return;
 				}
-				try {
-					m_writer.Write (line);
-					m_writer.Flush ();
-				} catch (IOException) {
-				}
+			}
+			try {
+				writer.Write (line);
+				writer.Flush ();
+			} catch (IOException) {
+			} catch (ObjectDisposedException) {
 			}
 		}
 

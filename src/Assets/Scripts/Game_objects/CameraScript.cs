@@ -100,8 +100,7 @@ public class CameraScript : MonoBehaviour {
 	// Looks straight down at the point, from the height that frames a whole board (times the factor).
 	private void MoveTo (Vector3 center, float heightFactor) {
 		Camera cam = GetComponent<Camera>();
-		float aspect = (float)Screen.width / Screen.height;
-		float halfHeight = Mathf.Max(s_boardHalfDepth, s_boardHalfWidth / aspect) * Margin * heightFactor;
+		float halfHeight = Mathf.Max(s_boardHalfDepth, s_boardHalfWidth / cam.aspect) * Margin * heightFactor;
 		float height;
 
 		if (cam.orthographic) {

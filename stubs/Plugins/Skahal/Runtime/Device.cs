@@ -115,7 +115,13 @@ public static class SHSoundManager
 
 public static class SHGlobalization
 {
+	private const string CultureKey = "SHGlobalization.CurrentCulture";
 	private static CultureInfo s_currentCulture;
+
+	static SHGlobalization()
+	{
+		EngineHost.Resetting += () => s_currentCulture = null;
+	}
 
 	public static CultureInfo CurrentCulture
 	{
@@ -123,10 +129,15 @@ public static class SHGlobalization
 		{
 			if (s_currentCulture == null)
 			{
-				s_currentCulture = new CultureInfo(CultureInfo.CurrentUICulture.Name == "pt-BR" ? "pt-BR" : "en-US");
+				string name = PlayerPrefs.GetString(CultureKey, CultureInfo.CurrentUICulture.Name);
+				s_currentCulture = new CultureInfo(name == "pt-BR" ? "pt-BR" : "en-US");
 			}
 			return s_currentCulture;
 		}
-		set { s_currentCulture = value; }
+		set
+		{
+			s_currentCulture = value;
+			PlayerPrefs.SetString(CultureKey, value.Name);
+		}
 	}
 }

@@ -8,6 +8,7 @@ public abstract class SHMenuControllerBase : MonoBehaviour
 	private bool m_started;
 	private bool m_visible;
 	private UIPanelBase m_panel;
+	private string m_culture;
 	#endregion
 
 	public bool IsVisible
@@ -62,6 +63,11 @@ public abstract class SHMenuControllerBase : MonoBehaviour
 		if (!m_visible)
 		{
 			m_visible = true;
+			if (m_culture != SHGlobalization.CurrentCulture.Name)
+			{
+				m_culture = SHGlobalization.CurrentCulture.Name;
+				Globalize();
+			}
 			Show();
 		}
 	}
@@ -89,6 +95,7 @@ public abstract class SHMenuControllerBase : MonoBehaviour
 		UIPanelBase.BroughtIn += OnPanelBroughtIn;
 		UIPanelBase.Dismissed += OnPanelDismissed;
 		Initialize();
+		m_culture = SHGlobalization.CurrentCulture.Name;
 		Globalize();
 		if (m_panel != null && m_panel.IsShowing)
 		{
