@@ -116,7 +116,6 @@ public static partial class Scenes
 		OptionsMenuController options = OptionsMenu (root, out panel);
 		Place (panel);
 		options.NicknameTextField = New<UITextField> ("Nickname", panel.transform);
-		options.NicknameTextField.maxLength = 20;
 		options.NicknameText = New<SpriteText> ("NicknameText", panel.transform);
 	}
 
