@@ -1,5 +1,6 @@
 // The start's host loop: typed commands become taps, typing, touches on screen and time passing.
 using System;
+using System.Globalization;
 using System.Linq;
 using iBattleships.Versioning;
 using Pelvefen.HUD.EZGUI;
@@ -41,13 +42,16 @@ public static class Game
 		case "touch":
 			Touch (words);
 			break;
+		case "slide":
+			Slide (words.Skip (1).ToArray ());
+			break;
 		case "wait":
-			EngineHost.Run (float.Parse (words [1], System.Globalization.CultureInfo.InvariantCulture));
+			EngineHost.Run (float.Parse (words [1], CultureInfo.InvariantCulture));
 			return !Application.HostQuitRequested;
 		case "quit":
 			return false;
 		default:
-			EngineHost.Output ("unknown command: " + words [0] + " (tap, type, touch, wait, quit)");
+			EngineHost.Output ("unknown command: " + words [0] + " (tap, type, slide, touch, wait, quit)");
 			return true;
 		}
 
@@ -80,6 +84,16 @@ public static class Game
 		}
 
 		EngineHost.Output ("no text field at " + string.Join (" ", words));
+	}
+
+	private static void Slide (string[] words)
+	{
+		float value = 0f;
+		UISlider slider = words.Length > 1 && float.TryParse (words [words.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? FindControl (string.Join (" ", words.Take (words.Length - 1))) as UISlider : null;
+
+		if (slider != null) {
+			slider.Slide (value);
+		}
 	}
 
 	private static void Touch (string[] words)

@@ -22,6 +22,19 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 
 	public virtual bool controlIsEnabled { get { return m_controlIsEnabled; } set { m_controlIsEnabled = value; } }
 
+	// What a player sees of the control besides its text (a value, a state); null when nothing.
+	public virtual string State { get { return null; } }
+
+	protected void StateChanged() { EZGUIHost.StateSet(this); }
+
+	protected void SetValue(ref float field, float value)
+	{
+		value = Mathf.Clamp01(value);
+		if (field == value) return;
+		field = value;
+		StateChanged();
+	}
+
 	public void SetValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate = del; }
 
 	protected virtual bool AcceptsInput

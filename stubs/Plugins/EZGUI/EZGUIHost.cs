@@ -32,18 +32,32 @@ public static class EZGUIHost
 		return true;
 	}
 
+	// Texts set while a panel comes in are printed once with the panel.
+	internal static bool Quiet;
+
 	internal static void TextSet(Component c, bool hidden, string text)
 	{
-		if (!hidden && !EngineHost.Composing && IsActive(c.gameObject))
-			EngineHost.Output("text " + Path(c.transform) + ": " + text);
+		if (!hidden && !Quiet && !EngineHost.Composing && IsActive(c.gameObject))
+			EngineHost.Output("text " + Path(c.transform) + ": " + text + Decoration(c as AutoSpriteControlBase));
+	}
+
+	internal static void StateSet(AutoSpriteControlBase c)
+	{
+		if (!c.IsHidden() && !Quiet && !EngineHost.Composing && IsActive(c.gameObject))
+			EngineHost.Output("state " + Path(c.transform) + ": " + c.State);
+	}
+
+	static string Decoration(AutoSpriteControlBase c)
+	{
+		return c == null || c.State == null ? "" : " [" + c.State + "]";
 	}
 
 	internal static void PrintTexts(Transform t)
 	{
 		if (!t.gameObject.active) return;
 		AutoSpriteControlBase control = t.GetComponent<AutoSpriteControlBase>();
-		if (control != null && !control.IsHidden() && !string.IsNullOrEmpty(control.Text))
-			EngineHost.Output("text " + Path(t) + ": " + control.Text);
+		if (control != null && !control.IsHidden() && (!string.IsNullOrEmpty(control.Text) || control.State != null))
+			EngineHost.Output("text " + Path(t) + ": " + control.Text + Decoration(control));
 		SpriteText label = t.GetComponent<SpriteText>();
 		if (label != null && !label.IsHidden() && !string.IsNullOrEmpty(label.Text))
 			EngineHost.Output("text " + Path(t) + ": " + label.Text);

@@ -15,13 +15,20 @@ public class UIButton : AutoSpriteControlBase
 		set
 		{
 			m_controlIsEnabled = value;
-			m_state = value ? CONTROL_STATE.NORMAL : CONTROL_STATE.DISABLED;
+			SetControlState(value ? CONTROL_STATE.NORMAL : CONTROL_STATE.DISABLED);
 		}
 	}
 
-	public void SetControlState(CONTROL_STATE s) { m_state = s; }
+	public override string State { get { return m_state == CONTROL_STATE.DISABLED ? "disabled" : null; } }
 
-	public void SetControlState(CONTROL_STATE s, bool suppressTransitions) { m_state = s; }
+	public void SetControlState(CONTROL_STATE s)
+	{
+		bool changed = (s == CONTROL_STATE.DISABLED) != (m_state == CONTROL_STATE.DISABLED);
+		m_state = s;
+		if (changed) StateChanged();
+	}
+
+	public void SetControlState(CONTROL_STATE s, bool suppressTransitions) { SetControlState(s); }
 
 	protected override bool AcceptsInput
 	{

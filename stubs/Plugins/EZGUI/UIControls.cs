@@ -12,7 +12,9 @@ public class UIRadioBtn : AutoSpriteControlBase
 		get { return m_value; }
 		set
 		{
+			bool changed = m_value != value;
 			m_value = value;
+			if (changed && value) StateChanged();
 			if (!value || transform.parent == null) return;
 			Transform parent = transform.parent;
 			for (int i = 0; i < parent.childCount; i++)
@@ -22,6 +24,8 @@ public class UIRadioBtn : AutoSpriteControlBase
 			}
 		}
 	}
+
+	public override string State { get { return m_value ? "on" : null; } }
 
 	protected override void OnTap() { Value = true; }
 }
@@ -36,34 +40,48 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 
 	public string StateName { get { return states != null && StateNum < states.Length ? states[StateNum] : ""; } }
 
+	public override string State { get { return StateName; } }
+
 	public void SetToggleState(int s)
 	{
-		if (states != null && s >= 0 && s < states.Length) m_state = s;
+		if (states != null && s >= 0 && s < states.Length) { m_state = s; StateChanged(); }
 		else Debug.LogWarning("UIStateToggleBtn " + name + ": no state " + s);
 	}
 
 	public void SetToggleState(string stateName)
 	{
 		int i = states == null ? -1 : Array.IndexOf(states, stateName);
-		if (i >= 0) m_state = i;
+		if (i >= 0) { m_state = i; StateChanged(); }
 		else Debug.LogWarning("UIStateToggleBtn " + name + ": no state " + stateName);
 	}
 
-	protected override void OnTap() { if (states != null && states.Length > 0) m_state = (StateNum + 1) % states.Length; }
+	protected override void OnTap() { if (states != null && states.Length > 0) SetToggleState((StateNum + 1) % states.Length); }
 }
 
 public class UISlider : AutoSpriteControlBase
 {
 	private float m_value;
 
-	public float Value { get { return m_value; } set { m_value = Mathf.Clamp01(value); } }
+	public float Value { get { return m_value; } set { SetValue(ref m_value, value); } }
+
+	// A finger dragging the knob to a value (not EZGUI API).
+	public void Slide(float value)
+	{
+		if (!AcceptsInput) return;
+		Value = value;
+		Activate();
+	}
+
+	public override string State { get { return m_value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture); } }
 }
 
 public class UIProgressBar : AutoSpriteControlBase
 {
 	private float m_value;
 
-	public float Value { get { return m_value; } set { m_value = Mathf.Clamp01(value); } }
+	public float Value { get { return m_value; } set { SetValue(ref m_value, value); } }
+
+	public override string State { get { return m_value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture); } }
 }
 
 public class UITextField : AutoSpriteControlBase

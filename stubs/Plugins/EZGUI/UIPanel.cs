@@ -35,7 +35,9 @@ public abstract class UIPanelBase : MonoBehaviour, IUIContainer, IUIObject
 		else gameObject.active = true;
 		m_showing = true;
 		EngineHost.Output("panel " + name);
-		if (BroughtIn != null) BroughtIn(this);
+		EZGUIHost.Quiet = true;
+		try { if (BroughtIn != null) BroughtIn(this); }
+		finally { EZGUIHost.Quiet = false; }
 		EZGUIHost.PrintTexts(transform);
 	}
 

@@ -62,6 +62,7 @@ namespace UnityEngine
 			ProcessDestroys();
 			Resume(Phase.EndOfFrame);
 			ProcessDestroys();
+			AdvanceLoading();
 			ProcessLoad();
 			Input.EndFrame();
 			s_objects.RemoveAll(g => g.m_destroyed);
@@ -84,6 +85,7 @@ namespace UnityEngine
 			s_pendingOps.Clear();
 			s_assetCache.Clear();
 			s_pendingLevel = -1;
+			s_loading = null;
 			s_now = s_clock = s_fixedClock = s_real = s_levelLoad = 0;
 			s_deltaTime = 0f;
 			s_frameCount = 0;
@@ -124,6 +126,9 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, double>> s_delayed = new List<KeyValuePair<Object, double>>();
 		static readonly List<AsyncOperation> s_pendingOps = new List<AsyncOperation>();
 		static int s_pendingLevel = -1;
+		static AsyncOperation s_loading;
+		static int s_loadingLevel;
+		public static float LoadSeconds = 0.5f;
 
 		sealed class Invocation
 		{
@@ -148,8 +153,20 @@ namespace UnityEngine
 
 		internal static void RequestLoad(int index, AsyncOperation op)
 		{
-			s_pendingLevel = index;
-			if (op != null) s_pendingOps.Add(op);
+			s_pendingLevel = op == null ? index : -1;
+			s_loading = op;
+			s_loadingLevel = index;
+		}
+
+		// An asynchronous load takes LoadSeconds of real time, its progress growing frame by frame.
+		static void AdvanceLoading()
+		{
+			if (s_loading == null) return;
+			s_loading.m_progress = Math.Min(0.9f, s_loading.m_progress + FrameTime * 0.9f / LoadSeconds);
+			if (s_loading.m_progress < 0.9f) return;
+			s_pendingLevel = s_loadingLevel;
+			s_pendingOps.Add(s_loading);
+			s_loading = null;
 		}
 
 		static void Compose(bool asset, Action build)
@@ -166,6 +183,7 @@ namespace UnityEngine
 			if (s_pendingLevel < 0) return;
 			int index = s_pendingLevel;
 			s_pendingLevel = -1;
+			s_loading = null;
 			AsyncOperation[] ops = s_pendingOps.ToArray();
 			s_pendingOps.Clear();
 			foreach (GameObject g in s_objects.ToArray())

@@ -80,8 +80,9 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool m_done;
+		internal float m_progress;
 		public bool isDone { get { return m_done; } }
-		public float progress { get { return m_done ? 1f : 0f; } }
+		public float progress { get { return m_done ? 1f : m_progress; } }
 		public int priority { get; set; }
 	}
 }

@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Threading;
+using iBattleships.Communication;
+using iBattleships.Communication.GlobalServer;
+using iBattleships.Communication.Lan;
+using iBattleships.Communication.PeerService;
+using NUnit.Framework;
+using UnityEngine;
+
+[TestFixture]
+public class MultiplayerTests
+{
+	// What the other side sends, as it comes in through SendMessage(name[, value]).
+	class Inbox : MonoBehaviour
+	{
+		public readonly List<(string, string)> Got = new List<(string, string)> ();
+		void UpdateEnemyBoard (string value) { Got.Add (("UpdateEnemyBoard", value)); }
+		void OnEnemyNameDefined (string value) { Got.Add (("OnEnemyNameDefined", value)); }
+		void OnEnemyPlayed () { Got.Add (("OnEnemyPlayed", null)); }
+	}
+
+	// One player's communicator, as the menus use it, with what it raised and received.
+	class Side
+	{
+		public readonly CommunicatorBase C;
+		public readonly Inbox Inbox = new GameObject ("Inbox").AddComponent<Inbox> ();
+		public int Connected, Disconnected;
+
+		public Side (ICommunicator communicator)
+		{
+			C = (CommunicatorBase)communicator;
+			C.Initialize (null);
+			C.PeerConnected += (s, e) => Connected++;
+			C.PeerDisconnected += (s, e) => Disconnected++;
+			C.Receiver = Inbox.gameObject;
+		}
+	}
+
+	// Stands for the transport in the format test: keeps what the game sends.
+	class Outbox : ICommunicationFactory, ICommunicator
+	{
+		public readonly List<(string, string)> Sent = new List<(string, string)> ();
+		public event EventHandler PeerConnected, PeerDisconnected;
+		public bool IsHost { get { return true; } }
+		public ICommunicator CreateCommunicator () { return this; }
+		public IVoiceChat CreateVoiceChat () { return new SingleplayerVoiceChat (); }
+		public void Initialize (GameObject container) { }
+		public void SendMessage (string name, string value) { Sent.Add ((name, value)); }
+		public void CloseSession () { }
+		public void ShowAvailablePeers () { }
+	}
+
+	// PlayerScript.Instance as MessagesReceiverScript hands it the enemy's board.
+	class EnemyBoard : PlayerScript
+	{
+		public readonly string[] Parts = new string[3];
+		void UpdateEnemyShipsPositions (string value) { Parts [0] = value; }
+		void UpdateEnemyShipsRotations (string value) { Parts [1] = value; }
+		void UpdateEnemyBonus (string value) { Parts [2] = value; }
+	}
+
+	private List<string> m_output;
+	private GlobalServer m_server;
+
+	[SetUp]
+	public void StartClean ()
+	{
+		EngineHost.Reset ();
+		m_output = new List<string> ();
+		EngineHost.Output = line => { lock (m_output) { m_output.Add (line); } };
+	}
+
+	[TearDown]
+	public void CloseEverything ()
+	{
+		EngineHost.Reset ();
+		if (m_server != null) {
+			m_server.Stop ();
+		}
+		MessagesReceiverScript.ChangeCommunicationFactory (new SingleplayerCommunicationFactory ());
+		PlayerScript.Instance = null;
+		PlayerPrefs.DeleteKey ("PlayerInfo_Name");
+	}
+
+	[Test]
+	public void LanHostAndJoinerConnectExchangeMessagesIntactAndSeeTheOtherLeave ()
+	{
+		Environment.SetEnvironmentVariable ("IBATTLESHIPS_LAN_PORT", FreePort ().ToString ());
+		var host = new Side (new LanCommunicator ());
+		var joiner = new Side (new LanCommunicationFactory ().CreateCommunicator ());
+		((LanCommunicator)host.C).HostCombat ();
+		((LanCommunicator)joiner.C).JoinCombat ("127.0.0.1:" + LanCommunicator.Port);
+		Until (() => host.Connected == 1 && joiner.Connected == 1, "both sides connected");
+		Assert.IsTrue (host.C.IsHost);
+		Assert.IsFalse (joiner.C.IsHost);
+
+		const string board = "1.5;0;-2.25|-1.2E-05;0;3_0;0.70710677;0;0.70710677|0;0;0;1_2;5=RadarBonus|0;8=MultiFireBonus";
+		const string name = "Tab\there, new\nline; a=b_c|d \\t\\n\\ \r";
+		joiner.C.SendMessage ("UpdateEnemyBoard", board);
+		joiner.C.SendMessage ("OnEnemyNameDefined", name);
+		host.C.SendMessage ("OnEnemyPlayed", null);
+		Until (() => host.Inbox.Got.Count == 2 && joiner.Inbox.Got.Count == 1, "the messages");
+		CollectionAssert.AreEqual (new[] { ("UpdateEnemyBoard", board), ("OnEnemyNameDefined", name) }, host.Inbox.Got);
+		CollectionAssert.AreEqual (new[] { ("OnEnemyPlayed", (string)null) }, joiner.Inbox.Got);
+
+		host.C.CloseSession ();
+		Until (() => joiner.Disconnected == 1, "the joiner seeing the host gone");
+		Assert.IsFalse (joiner.C.IsConnected);
+		Assert.AreEqual (0, host.Disconnected);
+	}
+
+	[Test]
+	public void LanJoinWhereNobodyHostsSaysItCouldNotConnect ()
+	{
+		string address = "127.0.0.1:" + FreePort ();
+		var joiner = new Side (new LanCommunicator ());
+		((LanCommunicator)joiner.C).JoinCombat (address);
+		Until (() => Output.Any (l => l.StartsWith ("Warning: Could not connect to the enemy at " + address + ": ")), "the warning");
+		Assert.AreEqual (0, joiner.Connected);
+		Assert.IsFalse (joiner.C.IsConnected);
+	}
+
+	[Test]
+	public void GlobalServerCountsMatchesTwoPlayersAndRelaysTheirMessages ()
+	{
+		m_server = new GlobalServer ();
+		m_server.Start (0);
+		Environment.SetEnvironmentVariable ("IBATTLESHIPS_SERVER", "127.0.0.1:" + m_server.Port);
+		var a = new Side (new GlobalServerCommunicationFactory ().CreateCommunicator ());
+		var b = new Side (new GlobalServerCommunicator ());
+		var infos = new List<(int, int)> ();
+		var enemies = new Dictionary<Side, GlobalServerPlayer> ();
+		foreach (Side side in new[] { a, b }) {
+			GlobalServerClient client = ((GlobalServerCommunicator)side.C).Client;
+			client.ServerInfoReceived += (s, e) => infos.Add ((e.AvailablePlayersCount, e.GamesCount));
+			client.GameCreated += (s, e) => enemies [side] = e.Enemy;
+		}
+
+		GlobalServerClient.Instance.RefreshServerInfo ();
+		Until (() => infos.Count == 1, "the server's counts");
+		PlayerInfo.Name = "Alice";
+		GlobalServerClient.Instance.CreateGame ();
+		PlayerInfo.Name = "Bob";
+		((GlobalServerCommunicator)b.C).Client.CreateGame ();
+		Until (() => a.Connected == 1 && b.Connected == 1 && enemies.Count == 2, "the game created on both sides");
+		((GlobalServerCommunicator)b.C).Client.RefreshServerInfo ();
+		Until (() => infos.Count == 2, "the server's counts with the game");
+		CollectionAssert.AreEqual (new[] { (1, 0), (0, 1) }, infos);
+		Assert.AreEqual ("Bob", enemies [a].Name);
+		Assert.AreEqual ("Alice", enemies [b].Name);
+		Assert.AreEqual (SystemInfo.deviceName, enemies [a].Device);
+		Assert.AreEqual (SystemInfo.deviceName, enemies [b].Device);
+		Assert.AreNotEqual (a.C.IsHost, b.C.IsHost);
+
+		a.C.SendMessage ("OnEnemyNameDefined", "Alice");
+		Until (() => b.Inbox.Got.Count == 1, "the relayed message");
+		CollectionAssert.AreEqual (new[] { ("OnEnemyNameDefined", "Alice") }, b.Inbox.Got);
+		a.C.CloseSession ();
+		Until (() => b.Disconnected == 1, "the server telling the enemy is gone");
+	}
+
+	[TestCase ("Bluetooth")]
+	[TestCase ("Game Center")]
+	public void PeerServiceSidesFindEachOtherAndExchangeAMessage (string service)
+	{
+		int port = FreePort ();
+		Environment.SetEnvironmentVariable ("IBATTLESHIPS_PEER_PORT", port.ToString ());
+		bool bluetooth = service == "Bluetooth";
+		var host = new Side ((bluetooth ? new BluetoothCommunicationFactory () : (ICommunicationFactory)new GameCenterCommunicationFactory ()).CreateCommunicator ());
+		var joiner = new Side (bluetooth ? new PeerServiceCommunicator (service) : new GameCenterCommunicator ());
+		host.C.ShowAvailablePeers ();
+		Until (() => IPGlobalProperties.GetIPGlobalProperties ().GetActiveTcpListeners ().Any (e => e.Port == port), "the first side waiting");
+		joiner.C.ShowAvailablePeers ();
+		Until (() => host.Connected == 1 && joiner.Connected == 1, "both sides connected");
+		Assert.IsTrue (host.C.IsHost);
+		Assert.IsFalse (joiner.C.IsHost);
+
+		joiner.C.SendMessage ("OnEnemyNameDefined", service);
+		Until (() => host.Inbox.Got.Count == 1, "the message");
+		CollectionAssert.AreEqual (new[] { ("OnEnemyNameDefined", service) }, host.Inbox.Got);
+	}
+
+	[Test]
+	public void MessageFormatsRoundTripThroughTheGamesOwnCode ()
+	{
+		var outbox = new Outbox ();
+		MessagesReceiverScript.ChangeCommunicationFactory (outbox);
+		Vector3[] positions = { new Vector3 (1.5f, 0f, -2.25f), new Vector3 (-0.0000123f, 3.1415927f, 1e7f) };
+		Quaternion[] rotations = { Quaternion.Euler (0f, 90f, 0f), new Quaternion (0.1f, -0.2f, 0.3f, 0.9273618f) };
+		string bonus = Serializer.SerializeVector2 (new Vector2 (2, 5)) + "=RadarBonus|" + Serializer.SerializeVector2 (new Vector2 (0, 8)) + "=MultiFireBonus";
+		MessagesSwitchScript.UpdateEnemyBoard (null, Vector3Helper.Serialize (positions), string.Join ("|", Array.ConvertAll (rotations, QuaternionHelper.Serialize)), bonus);
+		Assert.AreEqual ("UpdateEnemyBoard", outbox.Sent.Single ().Item1);
+
+		var board = new GameObject ("Player").AddComponent<EnemyBoard> ();
+		new GameObject ("Receiver").AddComponent<MessagesReceiverScript> ().SendMessage ("UpdateEnemyBoard", outbox.Sent [0].Item2);
+		CollectionAssert.AreEqual (positions, Vector3Helper.DeserializeMany (board.Parts [0]));
+		CollectionAssert.AreEqual (rotations, QuaternionHelper.DeserializeMany (board.Parts [1]));
+		string[] catcher = board.Parts [2].Split ('|') [1].Split ('=');
+		Assert.AreEqual (new Vector2 (0, 8), Serializer.DeserializeVector2 (catcher [0]));
+		Assert.AreEqual ("MultiFireBonus", catcher [1]);
+
+		OnMissileFiredMessageArgs missile = OnMissileFiredMessageArgs.Deserialize (new OnMissileFiredMessageArgs { Target = positions [1], WithTrail = true }.Serialize ());
+		Assert.AreEqual (positions [1], missile.Target);
+		Assert.IsTrue (missile.WithTrail);
+		CollectionAssert.AreEqual (positions, Vector3Helper.DeserializeMany (Vector3Helper.Serialize (positions [0], positions [1])));
+	}
+
+	private string[] Output {
+		get { lock (m_output) { return m_output.ToArray (); } }
+	}
+
+	private static int FreePort ()
+	{
+		var listener = new TcpListener (IPAddress.Loopback, 0);
+		listener.Start ();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop ();
+		return port;
+	}
+
+	// Runs frames (which raise what the connections brought) until the condition holds; fails after 5 seconds.
+	private static void Until (Func<bool> condition, string what)
+	{
+		Stopwatch watch = Stopwatch.StartNew ();
+		while (!condition ()) {
+			if (watch.Elapsed > TimeSpan.FromSeconds (5)) {
+				Assert.Fail ("Timed out waiting for " + what + ".");
+			}
+			EngineHost.Frame ();
+			Thread.Sleep (10);
+		}
+	}
+}
