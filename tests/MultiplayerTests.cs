@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
@@ -25,16 +24,16 @@ public class MultiplayerTests
 		void OnEnemyPlayed () { Got.Add (("OnEnemyPlayed", null)); }
 	}
 
-	// One player's communicator, as the menus use it, with what it raised and received.
-	class Side
+	// One player's communicator, used as the menus use it, with what it raised and received.
+	class Side<T> where T : CommunicatorBase
 	{
-		public readonly CommunicatorBase C;
+		public readonly T C;
 		public readonly Inbox Inbox = new GameObject ("Inbox").AddComponent<Inbox> ();
 		public int Connected, Disconnected;
 
 		public Side (ICommunicator communicator)
 		{
-			C = (CommunicatorBase)communicator;
+			C = (T)communicator;
 			C.Initialize (null);
 			C.PeerConnected += (s, e) => Connected++;
 			C.PeerDisconnected += (s, e) => Disconnected++;
@@ -47,16 +46,16 @@ public class MultiplayerTests
 	{
 		public readonly List<(string, string)> Sent = new List<(string, string)> ();
 		public event EventHandler PeerConnected, PeerDisconnected;
-		public bool IsHost { get { return true; } }
-		public ICommunicator CreateCommunicator () { return this; }
-		public IVoiceChat CreateVoiceChat () { return new SingleplayerVoiceChat (); }
+		public bool IsHost => true;
+		public ICommunicator CreateCommunicator () => this;
+		public IVoiceChat CreateVoiceChat () => new SingleplayerVoiceChat ();
+		public void SendMessage (string name, string value) => Sent.Add ((name, value));
 		public void Initialize (GameObject container) { }
-		public void SendMessage (string name, string value) { Sent.Add ((name, value)); }
 		public void CloseSession () { }
 		public void ShowAvailablePeers () { }
 	}
 
-	// PlayerScript.Instance as MessagesReceiverScript hands it the enemy's board.
+	// PlayerScript.Instance, as MessagesReceiverScript hands it the enemy's board.
 	class EnemyBoard : PlayerScript
 	{
 		public readonly string[] Parts = new string[3];
@@ -73,32 +72,30 @@ public class MultiplayerTests
 	{
 		EngineHost.Reset ();
 		m_output = new List<string> ();
-		EngineHost.Output = line => { lock (m_output) { m_output.Add (line); } };
+		EngineHost.Output = m_output.Add;
 	}
 
 	[TearDown]
 	public void CloseEverything ()
 	{
 		EngineHost.Reset ();
-		if (m_server != null) {
-			m_server.Stop ();
-		}
+		m_server?.Stop ();
 		MessagesReceiverScript.ChangeCommunicationFactory (new SingleplayerCommunicationFactory ());
 		PlayerScript.Instance = null;
 		PlayerPrefs.DeleteKey ("PlayerInfo_Name");
+		Array.ForEach (new[] { "IBATTLESHIPS_LAN_PORT", "IBATTLESHIPS_SERVER", "IBATTLESHIPS_PEER_PORT" }, s => Environment.SetEnvironmentVariable (s, null));
 	}
 
 	[Test]
 	public void LanHostAndJoinerConnectExchangeMessagesIntactAndSeeTheOtherLeave ()
 	{
 		Environment.SetEnvironmentVariable ("IBATTLESHIPS_LAN_PORT", FreePort ().ToString ());
-		var host = new Side (new LanCommunicator ());
-		var joiner = new Side (new LanCommunicationFactory ().CreateCommunicator ());
-		((LanCommunicator)host.C).HostCombat ();
-		((LanCommunicator)joiner.C).JoinCombat ("127.0.0.1:" + LanCommunicator.Port);
+		var host = new Side<LanCommunicator> (new LanCommunicator ());
+		var joiner = new Side<LanCommunicator> (new LanCommunicationFactory ().CreateCommunicator ());
+		host.C.HostCombat ();
+		joiner.C.JoinCombat ("127.0.0.1:" + LanCommunicator.Port);
 		Until (() => host.Connected == 1 && joiner.Connected == 1, "both sides connected");
-		Assert.IsTrue (host.C.IsHost);
-		Assert.IsFalse (joiner.C.IsHost);
+		Assert.AreEqual ((true, false), (host.C.IsHost, joiner.C.IsHost));
 
 		const string board = "1.5;0;-2.25|-1.2E-05;0;3_0;0.70710677;0;0.70710677|0;0;0;1_2;5=RadarBonus|0;8=MultiFireBonus";
 		const string name = "Tab\there, new\nline; a=b_c|d \\t\\n\\ \r";
@@ -119,9 +116,9 @@ public class MultiplayerTests
 	public void LanJoinWhereNobodyHostsSaysItCouldNotConnect ()
 	{
 		string address = "127.0.0.1:" + FreePort ();
-		var joiner = new Side (new LanCommunicator ());
-		((LanCommunicator)joiner.C).JoinCombat (address);
-		Until (() => Output.Any (l => l.StartsWith ("Warning: Could not connect to the enemy at " + address + ": ")), "the warning");
+		var joiner = new Side<LanCommunicator> (new LanCommunicator ());
+		joiner.C.JoinCombat (address);
+		Until (() => m_output.Any (l => l.StartsWith ("Warning: Could not connect to the enemy at " + address + ": ")), "the warning");
 		Assert.AreEqual (0, joiner.Connected);
 		Assert.IsFalse (joiner.C.IsConnected);
 	}
@@ -132,32 +129,30 @@ public class MultiplayerTests
 		m_server = new GlobalServer ();
 		m_server.Start (0);
 		Environment.SetEnvironmentVariable ("IBATTLESHIPS_SERVER", "127.0.0.1:" + m_server.Port);
-		var a = new Side (new GlobalServerCommunicationFactory ().CreateCommunicator ());
-		var b = new Side (new GlobalServerCommunicator ());
+		var a = new Side<GlobalServerCommunicator> (new GlobalServerCommunicationFactory ().CreateCommunicator ());
+		var b = new Side<GlobalServerCommunicator> (new GlobalServerCommunicator ());
 		var infos = new List<(int, int)> ();
-		var enemies = new Dictionary<Side, GlobalServerPlayer> ();
-		foreach (Side side in new[] { a, b }) {
-			GlobalServerClient client = ((GlobalServerCommunicator)side.C).Client;
+		var enemies = new GlobalServerPlayer[2];
+		foreach (int i in new[] { 0, 1 }) {
+			GlobalServerClient client = (i == 0 ? a : b).C.Client;
 			client.ServerInfoReceived += (s, e) => infos.Add ((e.AvailablePlayersCount, e.GamesCount));
-			client.GameCreated += (s, e) => enemies [side] = e.Enemy;
+			client.GameCreated += (s, e) => enemies [i] = e.Enemy;
 		}
-
 		GlobalServerClient.Instance.RefreshServerInfo ();
 		Until (() => infos.Count == 1, "the server's counts");
 		PlayerInfo.Name = "Alice";
 		GlobalServerClient.Instance.CreateGame ();
+		b.C.Client.RefreshServerInfo ();
+		Until (() => infos.Count == 2, "the server's counts with two players");
 		PlayerInfo.Name = "Bob";
-		((GlobalServerCommunicator)b.C).Client.CreateGame ();
-		Until (() => a.Connected == 1 && b.Connected == 1 && enemies.Count == 2, "the game created on both sides");
-		((GlobalServerCommunicator)b.C).Client.RefreshServerInfo ();
-		Until (() => infos.Count == 2, "the server's counts with the game");
-		CollectionAssert.AreEqual (new[] { (1, 0), (0, 1) }, infos);
-		Assert.AreEqual ("Bob", enemies [a].Name);
-		Assert.AreEqual ("Alice", enemies [b].Name);
-		Assert.AreEqual (SystemInfo.deviceName, enemies [a].Device);
-		Assert.AreEqual (SystemInfo.deviceName, enemies [b].Device);
+		b.C.Client.CreateGame ();
+		Until (() => a.Connected == 1 && b.Connected == 1 && enemies.All (e => e != null), "the game created on both sides");
+		b.C.Client.RefreshServerInfo ();
+		Until (() => infos.Count == 3, "the server's counts with the game");
+		CollectionAssert.AreEqual (new[] { (1, 0), (2, 0), (0, 1) }, infos);
+		string device = SystemInfo.deviceName;
+		Assert.AreEqual (("Bob", device, "Alice", device), (enemies [0].Name, enemies [0].Device, enemies [1].Name, enemies [1].Device));
 		Assert.AreNotEqual (a.C.IsHost, b.C.IsHost);
-
 		a.C.SendMessage ("OnEnemyNameDefined", "Alice");
 		Until (() => b.Inbox.Got.Count == 1, "the relayed message");
 		CollectionAssert.AreEqual (new[] { ("OnEnemyNameDefined", "Alice") }, b.Inbox.Got);
@@ -172,15 +167,13 @@ public class MultiplayerTests
 		int port = FreePort ();
 		Environment.SetEnvironmentVariable ("IBATTLESHIPS_PEER_PORT", port.ToString ());
 		bool bluetooth = service == "Bluetooth";
-		var host = new Side ((bluetooth ? new BluetoothCommunicationFactory () : (ICommunicationFactory)new GameCenterCommunicationFactory ()).CreateCommunicator ());
-		var joiner = new Side (bluetooth ? new PeerServiceCommunicator (service) : new GameCenterCommunicator ());
+		var host = new Side<CommunicatorBase> ((bluetooth ? new BluetoothCommunicationFactory () : (ICommunicationFactory)new GameCenterCommunicationFactory ()).CreateCommunicator ());
+		var joiner = new Side<CommunicatorBase> (bluetooth ? new PeerServiceCommunicator (service) : new GameCenterCommunicator ());
 		host.C.ShowAvailablePeers ();
 		Until (() => IPGlobalProperties.GetIPGlobalProperties ().GetActiveTcpListeners ().Any (e => e.Port == port), "the first side waiting");
 		joiner.C.ShowAvailablePeers ();
 		Until (() => host.Connected == 1 && joiner.Connected == 1, "both sides connected");
-		Assert.IsTrue (host.C.IsHost);
-		Assert.IsFalse (joiner.C.IsHost);
-
+		Assert.AreEqual ((true, false), (host.C.IsHost, joiner.C.IsHost));
 		joiner.C.SendMessage ("OnEnemyNameDefined", service);
 		Until (() => host.Inbox.Got.Count == 1, "the message");
 		CollectionAssert.AreEqual (new[] { ("OnEnemyNameDefined", service) }, host.Inbox.Got);
@@ -201,18 +194,12 @@ public class MultiplayerTests
 		new GameObject ("Receiver").AddComponent<MessagesReceiverScript> ().SendMessage ("UpdateEnemyBoard", outbox.Sent [0].Item2);
 		CollectionAssert.AreEqual (positions, Vector3Helper.DeserializeMany (board.Parts [0]));
 		CollectionAssert.AreEqual (rotations, QuaternionHelper.DeserializeMany (board.Parts [1]));
-		string[] catcher = board.Parts [2].Split ('|') [1].Split ('=');
-		Assert.AreEqual (new Vector2 (0, 8), Serializer.DeserializeVector2 (catcher [0]));
-		Assert.AreEqual ("MultiFireBonus", catcher [1]);
+		string[] catcher = board.Parts [2].Split ('|') [1].Split ('='); // as PlayerScript.UpdateEnemyBonus reads it
+		Assert.AreEqual ((new Vector2 (0, 8), "MultiFireBonus"), (Serializer.DeserializeVector2 (catcher [0]), catcher [1]));
 
-		OnMissileFiredMessageArgs missile = OnMissileFiredMessageArgs.Deserialize (new OnMissileFiredMessageArgs { Target = positions [1], WithTrail = true }.Serialize ());
-		Assert.AreEqual (positions [1], missile.Target);
-		Assert.IsTrue (missile.WithTrail);
+		var missile = OnMissileFiredMessageArgs.Deserialize (new OnMissileFiredMessageArgs { Target = positions [1], WithTrail = true }.Serialize ());
+		Assert.AreEqual ((positions [1], true), (missile.Target, missile.WithTrail));
 		CollectionAssert.AreEqual (positions, Vector3Helper.DeserializeMany (Vector3Helper.Serialize (positions [0], positions [1])));
-	}
-
-	private string[] Output {
-		get { lock (m_output) { return m_output.ToArray (); } }
 	}
 
 	private static int FreePort ()
@@ -227,13 +214,9 @@ public class MultiplayerTests
 	// Runs frames (which raise what the connections brought) until the condition holds; fails after 5 seconds.
 	private static void Until (Func<bool> condition, string what)
 	{
-		Stopwatch watch = Stopwatch.StartNew ();
-		while (!condition ()) {
-			if (watch.Elapsed > TimeSpan.FromSeconds (5)) {
-				Assert.Fail ("Timed out waiting for " + what + ".");
-			}
+		for (DateTime end = DateTime.UtcNow.AddSeconds (5); !condition (); Thread.Sleep (10)) {
+			Assert.That (DateTime.UtcNow, Is.LessThan (end), "Timed out waiting for " + what + ".");
 			EngineHost.Frame ();
-			Thread.Sleep (10);
 		}
 	}
 }
