@@ -23,9 +23,9 @@ public static class Prefabs
 		Asset ("WaterSplashPrefab", () => Emitters ("WaterSplashPrefab", 2, false));
 		Asset ("ShipWaterSplashPrefab", () => Emitters ("ShipWaterSplashPrefab", 2, true));
 		Asset ("ShipExplosionPrefab", () => Emitters ("ShipExplosionPrefab", 2, true, typeof(Light), typeof(AudioSource)));
-		Asset ("BirdPrefab", () => Model ("BirdPrefab", null, "bird-material"));
-		Asset ("HUDShipIconPrefab", () => Model ("HUDShipIconPrefab", null, "hud-ship-icon-material"));
-		Asset ("ArrowPrefab", () => Model ("ArrowPrefab", null, "arrow-material"));
+		Asset ("BirdPrefab", () => Model ("BirdPrefab", null, Material ("bird-material")));
+		Asset ("HUDShipIconPrefab", () => Model ("HUDShipIconPrefab", null, Material ("hud-ship-icon-material")));
+		Asset ("ArrowPrefab", () => Model ("ArrowPrefab", null, Material ("arrow-material")));
 
 		foreach (string name in new[] { "SquareMaterial", "RadarHighlightSquareMaterial" }) {
 			Asset (name, () => Material (name));
@@ -160,18 +160,18 @@ public static class Prefabs
 	// A child with a mesh and one material, on the parent's layer.
 	private static GameObject Part (GameObject parent, string name, Vector3 position, Vector3 rotation, string material)
 	{
-		GameObject part = Model (name, parent.transform, material);
+		GameObject part = Model (name, parent.transform, Material (material));
 		part.layer = parent.layer;
 		part.transform.localPosition = position;
 		part.transform.localRotation = Quaternion.Euler (rotation);
 		return part;
 	}
 
-	private static GameObject Model (string name, Transform parent, string material)
+	private static GameObject Model (string name, Transform parent, Material material)
 	{
 		GameObject go = Scenes.New (name, parent, typeof(MeshFilter), typeof(MeshRenderer));
 		go.GetComponent<MeshFilter> ().sharedMesh = new Mesh { name = name };
-		go.renderer.sharedMaterial = Material (material);
+		go.renderer.sharedMaterial = material;
 		return go;
 	}
 
@@ -181,8 +181,7 @@ public static class Prefabs
 
 	private static GameObject Square ()
 	{
-		GameObject square = Model ("SquarePrefab", null, "SquareMaterial");
-		square.renderer.sharedMaterial = (Material)Resources.Load ("SquareMaterial");
+		GameObject square = Model ("SquarePrefab", null, (Material)Resources.Load ("SquareMaterial"));
 		square.AddComponent<BoxCollider> ().size = new Vector3 (1, 1, 0.1f);
 		square.AddComponent<SquareScript> ();
 		square.tag = "Square";
@@ -226,7 +225,7 @@ public static class Prefabs
 		missile.LaunchSounds = Clips ("Launch");
 		missile.ShootingSounds = Clips ("Shooting");
 		Scenes.New ("Trail", missile.transform, typeof(ParticleEmitter)).particleEmitter.emit = false;
-		Model ("Projectile", missile.transform, "missile-material");
+		Model ("Projectile", missile.transform, Material ("missile-material"));
 		return missile.gameObject;
 	}
 
@@ -247,7 +246,7 @@ public static class Prefabs
 
 	private static GameObject FireButton ()
 	{
-		GameObject button = Model ("FireButtonPrefab", null, "fire-button-material");
+		GameObject button = Model ("FireButtonPrefab", null, Material ("fire-button-material"));
 		button.AddComponent<BoxCollider> ().size = new Vector3 (4, 1, 4);
 		button.AddComponent<FireButtonScript> ();
 		button.AddComponent<MeshShowHideScript> ();

@@ -29,10 +29,9 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 
 	protected void SetValue(ref float field, float value)
 	{
-		value = Mathf.Clamp01(value);
-		if (field == value) return;
-		field = value;
-		StateChanged();
+		string shown = State;
+		field = Mathf.Clamp01(value);
+		if (State != shown) StateChanged();
 	}
 
 	public void SetValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate = del; }

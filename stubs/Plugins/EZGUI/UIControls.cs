@@ -81,7 +81,7 @@ public class UIProgressBar : AutoSpriteControlBase
 
 	public float Value { get { return m_value; } set { SetValue(ref m_value, value); } }
 
-	public override string State { get { return m_value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture); } }
+	public override string State { get { return m_value.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture); } }
 }
 
 public class UITextField : AutoSpriteControlBase

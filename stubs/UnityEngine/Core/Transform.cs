@@ -23,7 +23,10 @@ namespace UnityEngine
 		#region Local and world placement
 
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
-		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
+		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = Valid(value); } }
+
+		// Unity takes a zero quaternion as no rotation.
+		static Quaternion Valid(Quaternion q) { return q.x == 0f && q.y == 0f && q.z == 0f && q.w == 0f ? Quaternion.identity : q; }
 		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
 		public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
 
@@ -36,7 +39,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
-			set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
+			set { m_localRotation = m_parent == null ? Valid(value) : Quaternion.Inverse(m_parent.rotation) * Valid(value); }
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }

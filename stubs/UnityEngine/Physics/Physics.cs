@@ -136,7 +136,8 @@ namespace UnityEngine
 		static bool Swept(Shape a, Shape b, Vector3 d)
 		{
 			float len = d.magnitude;
-			if (len == 0f) return false;
+			// A pair already touching where the step began is no entry unless still touching at its end.
+			if (len == 0f || a.Moved(-d).Overlaps(b)) return false;
 			Vector3 p = b.c - (a.c - d);
 			float along = Mathf.Clamp(Vector3.Dot(p, d) / (len * len), 0f, 1f), reach = a.BoundRadius + b.BoundRadius;
 			if ((p - d * along).sqrMagnitude > reach * reach) return false;
