@@ -35,16 +35,26 @@ public static class EZGUIHost
 	// Texts set while a panel comes in are printed once with the panel.
 	internal static bool Quiet;
 
+	static bool Pending(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			UIPanelBase panel = t.GetComponent<UIPanelBase>();
+			if (panel != null && panel.PrintPending) return true;
+		}
+		return false;
+	}
+
 	internal static void TextSet(Component c, bool hidden, string text)
 	{
-		if (!hidden && !Quiet && !EngineHost.Composing && IsActive(c.gameObject))
+		if (!hidden && !Quiet && !EngineHost.Composing && IsActive(c.gameObject) && !Pending(c.transform))
 			EngineHost.Output("text " + Path(c.transform) + ": " + text + Decoration(c as AutoSpriteControlBase));
 	}
 
 	internal static void StateSet(AutoSpriteControlBase c)
 	{
 		if (!c.IsHidden() && !Quiet && !EngineHost.Composing && IsActive(c.gameObject))
-			EngineHost.Output("state " + Path(c.transform) + ": " + c.State);
+			EngineHost.Output("state " + Path(c.transform) + ": " + (c.State ?? "enabled"));
 	}
 
 	static string Decoration(AutoSpriteControlBase c)

@@ -78,10 +78,18 @@ public class UISlider : AutoSpriteControlBase
 public class UIProgressBar : AutoSpriteControlBase
 {
 	private float m_value;
+	private string m_shown = "0";
+	private int m_setFrame;
 
-	public float Value { get { return m_value; } set { SetValue(ref m_value, value); } }
+	public float Value { get { return m_value; } set { m_value = Mathf.Clamp01(value); m_setFrame = Time.frameCount; } }
 
-	public override string State { get { return m_value.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture); } }
+	public override string State { get { return m_value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture); } }
+
+	// The host prints a bar's value once it settles (a frame without a new value), not each step of an animation.
+	void LateUpdate()
+	{
+		if (m_setFrame < Time.frameCount && State != m_shown) { m_shown = State; StateChanged(); }
+	}
 }
 
 public class UITextField : AutoSpriteControlBase

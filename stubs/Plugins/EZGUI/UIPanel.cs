@@ -38,7 +38,17 @@ public abstract class UIPanelBase : MonoBehaviour, IUIContainer, IUIObject
 		EZGUIHost.Quiet = true;
 		try { if (BroughtIn != null) BroughtIn(this); }
 		finally { EZGUIHost.Quiet = false; }
-		EZGUIHost.PrintTexts(transform);
+		PrintPending = true;
+	}
+
+	// Its texts are printed once, as the frame shows them, after what its controllers set when it came in.
+	internal bool PrintPending;
+
+	private void LateUpdate()
+	{
+		if (!PrintPending) return;
+		PrintPending = false;
+		if (m_showing) EZGUIHost.PrintTexts(transform);
 	}
 
 	public virtual void Dismiss()
@@ -48,6 +58,7 @@ public abstract class UIPanelBase : MonoBehaviour, IUIContainer, IUIObject
 		if (manager != null) manager.Leaving(this);
 		transform.localPosition = m_home;
 		m_showing = false;
+		PrintPending = false;
 		if (deactivateAllOnDismiss) gameObject.SetActiveRecursively(false);
 		if (Dismissed != null) Dismissed(this);
 	}
