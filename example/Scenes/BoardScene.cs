@@ -24,6 +24,7 @@ public static partial class Scenes
 		Camera worldCamera = BoardWorld ();
 		UIPanel combatPanel = BoardMenus (out hidden);
 		BoardHud (worldCamera, combatPanel.transform);
+		BoardAmbient ();
 
 		foreach (UIPanel panel in hidden) {
 			panel.gameObject.SetActiveRecursively (false);

@@ -7,7 +7,7 @@ public static partial class Scenes
 	{
 		KeepLeaderboardManager ();
 		MenuEnviroment ();
-		New ("Ships", null);
+		MenuShips ();
 
 		UIPanelManager manager = New<UIPanelManager> ("Menu System", null);
 		manager.gameObject.AddComponent<MenuSystemController> ().MainMenu = manager;
@@ -37,8 +37,8 @@ public static partial class Scenes
 		GameObject enviroment = New ("Enviroment", null, typeof(DayNightControllerScript), typeof(DayNightScript));
 		Transform parent = enviroment.transform;
 		DayNightControllerScript dayNight = enviroment.GetComponent<DayNightControllerScript> ();
-		dayNight.DayObjects = new[] { New ("DayWater", parent), New ("SunPrefab", parent, typeof(Light)) };
-		dayNight.NightObjects = new[] { New ("NightWater", parent), New ("MoonPrefab", parent, typeof(Light)) };
+		dayNight.DayObjects = new[] { MenuWater ("DayWater", parent), New ("SunPrefab", parent, typeof(Light)) };
+		dayNight.NightObjects = new[] { MenuWater ("NightWater", parent), New ("MoonPrefab", parent, typeof(Light)) };
 	}
 
 	#endregion
@@ -125,6 +125,7 @@ public static partial class Scenes
 		help.BonusText = New<SpriteText> ("BonusText", help.transform);
 		Pages (help, "Show{0}HelpText", "Bonus", "Type=BonusTypes", "DoubleDamage", "ForceField", "FullDamage", "CrossFire",
 			"GhostShip", "Multifire", "Radar", "Teleguided", "VerticalBomber", "HorizontalBomber") [0].Value = true;
+		HelpPages (help.transform);
 		Back (help.transform);
 	}
 

@@ -2,7 +2,7 @@
 using System;
 using UnityEngine;
 
-public static class Prefabs
+public static partial class Prefabs
 {
 	#region Registration
 
@@ -20,10 +20,10 @@ public static class Prefabs
 		Asset ("ForceField2Prefab", ForceField);
 		Asset ("FireButtonPrefab", FireButton);
 		Asset ("ShipSmokePrefab", () => Emitters ("ShipSmokePrefab", 0, false));
-		Asset ("WaterSplashPrefab", () => Emitters ("WaterSplashPrefab", 2, false));
-		Asset ("ShipWaterSplashPrefab", () => Emitters ("ShipWaterSplashPrefab", 2, true));
-		Asset ("ShipExplosionPrefab", () => Emitters ("ShipExplosionPrefab", 2, true, typeof(Light), typeof(AudioSource)));
-		Asset ("BirdPrefab", () => Model ("BirdPrefab", null, Material ("bird-material")));
+		Asset ("WaterSplashPrefab", () => OneShot (Emitters ("WaterSplashPrefab", 2, false)));
+		Asset ("ShipWaterSplashPrefab", () => OneShot (Emitters ("ShipWaterSplashPrefab", 2, true)));
+		Asset ("ShipExplosionPrefab", () => OneShot (Emitters ("ShipExplosionPrefab", 2, true, typeof(Light), typeof(AudioSource), typeof(ShipExplosionScript))));
+		Asset ("BirdPrefab", Bird);
 		Asset ("HUDShipIconPrefab", () => Model ("HUDShipIconPrefab", null, Material ("hud-ship-icon-material")));
 		Asset ("ArrowPrefab", () => Model ("ArrowPrefab", null, Material ("arrow-material")));
 
@@ -81,6 +81,7 @@ public static class Prefabs
 		GameObject ship = Ship ("SubmarinePrefab", new Vector3 (0, 2, 0), new Vector3 (3, 1, 6), true, typeof(SubmarineScript));
 		Part (ship, "Body", new Vector3 (0, 0.75f, 0.6f), new Vector3 (270, 0, 0), "submarine-Body__Submarine_Body_png");
 		Part (ship, "Periscope", new Vector3 (0, 0.75f, 0.6f), new Vector3 (270, 0, 0), "submarine-Body__Submarine_Body_png");
+		Propeller (ship);
 		return ship;
 	}
 

@@ -11,6 +11,7 @@ public static partial class Scenes
 		EngineHost.RegisterScene ("MainMenuScene", MainMenuScene);
 		EngineHost.RegisterScene ("BoardScene", BoardScene);
 		Prefabs.Register ();
+		RegisterAmbient ();
 	}
 
 	public static GameObject New (string name, Transform parent, params Type[] components)

@@ -214,7 +214,9 @@ namespace UnityEngine
 		public float maxEnergy { get; set; } = 3f;
 		public float minEmission { get; set; } = 50f;
 		public float maxEmission { get; set; } = 50f;
-		public bool emit { get { return m_emit; } set { Advance(); m_emit = value; } }
+		// The inspector's One Shot: once emitting, it gives its emission at once and stops by itself.
+		public bool oneShot { get; set; }
+		public bool emit { get { return m_emit; } set { Advance(); m_emit = value; Burst(); } }
 		public int particleCount { get { Advance(); return m_deaths.Count; } }
 
 		public void ClearParticles() { Advance(); m_deaths.Clear(); }
@@ -223,7 +225,14 @@ namespace UnityEngine
 
 		double Energy { get { return (minEnergy + maxEnergy) / 2.0; } }
 
-		internal override void OnEngineEnable() { m_last = EngineHost.s_now; }
+		internal override void OnEngineEnable() { m_last = EngineHost.s_now; Burst(); }
+
+		void Burst()
+		{
+			if (!oneShot || !m_emit || !enabled || m_gameObject == null || !m_gameObject.IsLive) return;
+			m_emit = false;
+			Emit();
+		}
 
 		void Advance()
 		{

@@ -12,6 +12,7 @@ public class CreditsMenuController : MenuControllerBase
     protected override void Show()
     {
         base.Show();
+        Messenger.Send("OnCreditsLoaded");
         ShowCreditsText(null);
     }
     #endregion

@@ -58,6 +58,14 @@ public class MainMenuController : MenuControllerBase
     }
     #endregion
 
+    #region Abstract methods override
+    protected override void Show()
+    {
+        base.Show();
+        Messenger.Send("OnMainMenuLoaded");
+    }
+    #endregion
+
     #region Globalization
     protected override void Globalize()
     {
