@@ -16,7 +16,7 @@ public class BirdScript : MonoBehaviour {
 	#region Messages
 
 	private void Fly () {
-		//Atravessa o céu de um lado ao outro, alternando o lado de partida.
+		//Crosses the sky from one side to the other, starting from the side it last reached.
 		float side = (transform.position.x > 0) ? 1F : -1F;
 		transform.position = new Vector3(side * Distance, Height, transform.position.z);
 
