@@ -9,10 +9,9 @@ public class AmbientTests
 {
 	private const string Main = "tap Menu System/MainPanel/", Options = "Menu System/OptionsPanel/";
 
-	private static void Battle (GameVersionFactoryType version = GameVersionFactoryType.Android, params string[] before)
+	private static void Battle (GameVersionFactoryType version = GameVersionFactoryType.Android)
 	{
 		Session.Start (version);
-		Session.Do (before);
 		Session.Do (Main + "Singleplayer", "tap Menu System/SingleplayerPanel/Easy", "wait 3");
 	}
 
@@ -92,12 +91,14 @@ public class AmbientTests
 	[TestCase (false, "GameOverPlayerLoseSoundTrack", 0.3f)]
 	public void TheSoundtrackFollowsTheMenusTheBattleAndItsResult (bool won, string clip, float volume)
 	{
-		Battle (GameVersionFactoryType.Android, Main + "Options", "slide " + Options + "Soundtrack 0.4", "tap " + Options + "BackButton",
-			Main + "Credits", "tap Menu System/CreditsPanel/BackButton");
+		Session.Start (GameVersionFactoryType.Android);
+		Session.Do (Main + "Options", "slide " + Options + "Soundtrack 0.4", "tap " + Options + "BackButton");
+		var credits = Session.Do (Main + "Credits", "tap Menu System/CreditsPanel/BackButton").Where (line => line.StartsWith ("audio"));
 		AudioSource audio = LevelLoaderScript.Instance.audio;
-		var played = Session.Output.Where (line => line.StartsWith ("audio LevelLoader")).ToList ();
 
-		Assert.AreEqual (new[] { "DefaultSoundTrack", "CreditsSoundTrack", "DefaultSoundTrack" }, played.Select (line => line.Split (' ').Last ()));
+		Assert.IsTrue (Session.Output.Printed ("audio LevelLoader: play DefaultSoundTrack"));
+		Assert.AreEqual (new[] { "audio LevelLoader: play CreditsSoundTrack", "audio LevelLoader: play DefaultSoundTrack" }, credits);
+		Session.Do (Main + "Singleplayer", "tap Menu System/SingleplayerPanel/Easy", "wait 3");
 		Session.Do ("tap Menu System/StartCombatPanel/Start");
 		Assert.AreEqual (0.5f * 0.4f, audio.volume, 0.001f);
 

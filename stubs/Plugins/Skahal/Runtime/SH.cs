@@ -8,12 +8,6 @@ public class SH : MonoBehaviour
 	private static SH s_instance;
 	private static EventHandler s_applicationPaused;
 
-	// A reset host destroys the kept object: those already listening for the application pause get a new one.
-	static SH()
-	{
-		EngineHost.Resetting += () => { if (s_applicationPaused != null) EnsureInstance(); };
-	}
-
 	public static event EventHandler ApplicationPaused
 	{
 		add { EnsureInstance(); s_applicationPaused += value; }
