@@ -125,8 +125,10 @@ public static class Prefabs
 
 	private static GameObject GhostShip ()
 	{
-		GameObject ship = Ship ("GhostShipPrefab", new Vector3 (0, 1.5f, 0), new Vector3 (7, 1, 14), false, typeof(ShipScript));
+		// A two-square ship like the destroyer, with its tower light: the receiver of the OnShipSank that a ship sends itself when sunk.
+		GameObject ship = Ship ("GhostShipPrefab", new Vector3 (0, 1.5f, 0), new Vector3 (7, 1, 14), false, typeof(ShipScript), typeof(ShipTowerLightController));
 		Part (ship, "GhostShipBody", new Vector3 (0, 0.41f, -0.95f), new Vector3 (270, 0, 0), "ghostship-material");
+		TowerLight (ship, new Vector3 (0, 5, -1));
 		return ship;
 	}
 
@@ -216,6 +218,10 @@ public static class Prefabs
 	private static GameObject Missile ()
 	{
 		MissileScript missile = Scenes.New<MissileScript> ("MissilePrefab", null);
+		// Missiles fly on their own layer, which the project's physics settings keep from touching itself: missiles fired
+		// together (a bonus's) would otherwise hit one another, and each such touch ends the turn (OnMissileHitSomething).
+		missile.gameObject.layer = LayerMask.NameToLayer ("Missiles");
+		Physics.IgnoreLayerCollision (missile.gameObject.layer, missile.gameObject.layer);
 		missile.GetComponent<SphereCollider> ().isTrigger = true;
 		missile.rigidbody.useGravity = false;
 		missile.rigidbody.isKinematic = true;

@@ -8,7 +8,7 @@ namespace UnityEngine
 		static LayerMask()
 		{
 			s_Names[0] = "Default"; s_Names[1] = "TransparentFX"; s_Names[2] = "Ignore Raycast"; s_Names[4] = "Water"; s_Names[5] = "UI";
-			s_Names[8] = "Ships"; s_Names[9] = "Squares"; s_Names[10] = "Fog"; s_Names[11] = "EZGUI";
+			s_Names[8] = "Ships"; s_Names[9] = "Squares"; s_Names[10] = "Fog"; s_Names[11] = "EZGUI"; s_Names[12] = "Missiles";
 		}
 
 		int m_Mask;

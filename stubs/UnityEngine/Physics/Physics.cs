@@ -58,6 +58,21 @@ namespace UnityEngine
 
 		#endregion
 
+		#region Layer collision matrix
+
+		// The project's physics settings: pairs of layers whose colliders never touch (kept across resets, as settings are).
+		static readonly int[] s_IgnoredLayers = new int[32];
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			if (ignore) { s_IgnoredLayers[layer1] |= 1 << layer2; s_IgnoredLayers[layer2] |= 1 << layer1; }
+			else { s_IgnoredLayers[layer1] &= ~(1 << layer2); s_IgnoredLayers[layer2] &= ~(1 << layer1); }
+		}
+
+		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return (s_IgnoredLayers[layer1] & (1 << layer2)) != 0; }
+
+		#endregion
+
 		#region Trigger contacts
 
 		sealed class RefComparer : IEqualityComparer<(Collider, Collider)>, IEqualityComparer<Rigidbody>
@@ -76,14 +91,16 @@ namespace UnityEngine
 
 		static void HostReset() { s_LastPos.Clear(); s_Contacts.Clear(); }
 
-		// Optional: called right before a FixedUpdate step, so that moves made outside FixedUpdate count as teleports.
+		// Called right before a FixedUpdate step: a body moved since the last step (placed outside FixedUpdate) was teleported,
+		// and Unity never saw it where it was placed: its next step is not swept, only checked where it ends.
 		internal static void BeginFixedStep()
 		{
 			Dictionary<Rigidbody, Vector3> now = new Dictionary<Rigidbody, Vector3>(s_Cmp);
 			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody)))
 			{
 				Rigidbody r = (Rigidbody)o;
-				if (r != null && r.gameObject.active) now[r] = r.transform.position;
+				Vector3 end;
+				if (r != null && r.gameObject.active && s_LastPos.TryGetValue(r, out end) && end == r.transform.position) now[r] = end;
 			}
 			s_LastPos = now;
 		}
@@ -113,7 +130,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < n; j++)
 				{
 					if ((rbs[i] == null && rbs[j] == null) || ReferenceEquals(rbs[i], rbs[j])) continue;
-					if (!cs[i].isTrigger && !cs[j].isTrigger) continue;
+					if ((!cs[i].isTrigger && !cs[j].isTrigger) || GetIgnoreLayerCollision(cs[i].gameObject.layer, cs[j].gameObject.layer)) continue;
 					var key = (cs[i], cs[j]);
 					bool was = s_Contacts.Contains(key) || s_Contacts.Contains((cs[j], cs[i]));
 					bool touching = shapes[i].Overlaps(shapes[j]);
