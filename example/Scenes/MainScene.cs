@@ -30,6 +30,7 @@ public static partial class Scenes
 
 		if (levelLoader != null && levelLoader.GetComponentInChildren<LeaderboardManagerScript> () == null) {
 			New<LeaderboardManagerScript> ("Leaderboard", levelLoader).GetComponent<MessageReceiverScript> ().Messages = new[] { "OnGameOver" };
+			Achievements (levelLoader);
 		}
 	}
 
