@@ -138,6 +138,18 @@ public class AchievementTests
 	}
 
 	[Test]
+	public void AnyLevelLoadedInAMultiplayerGameIsIAmIn ()
+	{
+		Session.Start (GameVersionFactoryType.iOSClassicBR);
+		EngineHost.LoadScene ("MainMenuScene");
+		Assert.IsFalse (Session.Output.Printed (Unlocked + "736172_BR"));
+
+		LevelLoaderScript.Instance.GameMode = GameMode.Multiplayer;
+		EngineHost.LoadScene ("MainMenuScene");
+		Assert.IsTrue (Session.Output.Printed (Unlocked + "736172_BR"));
+	}
+
+	[Test]
 	public void EachBonusThePlayerCatchesIsTwoPercentOfTreasureHunter ()
 	{
 		Battle (3);
