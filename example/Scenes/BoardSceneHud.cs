@@ -115,7 +115,9 @@ public static partial class Scenes
 		UIPanel combatPanel = Panel ("CombatPanel", root);
 		New<CombatMenuController> ("CombatMenu", root).Panel = combatPanel;
 
+		// The pause panel stays active away from the screen: the multiplayer status finds it to switch it off.
 		UIPanel pausePanel = Panel ("PausePanel", root);
+		pausePanel.deactivateAllOnDismiss = false;
 		PauseMenuController pause = New<PauseMenuController> ("PauseMenu", root);
 		pause.PausePanel = pausePanel;
 		pause.InfoLabel = New<SpriteText> ("Info", pausePanel.transform);
@@ -147,7 +149,7 @@ public static partial class Scenes
 		loading.LoadingPanel = loadingPanel;
 		loading.ProgressBar = New<UIProgressBar> ("ProgressBar", loadingPanel.transform);
 
-		hidden = new[] { combatPanel, pausePanel, optionsPanel, gameOverPanel, statusPanel, loadingPanel };
+		hidden = new[] { combatPanel, optionsPanel, gameOverPanel, statusPanel, loadingPanel };
 		return combatPanel;
 	}
 

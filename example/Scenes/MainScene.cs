@@ -20,7 +20,10 @@ public static partial class Scenes
 		New ("PlayerInfo", levelLoader.transform, typeof(PlayerInfo));
 		Listen (New ("EnemyInfo", levelLoader.transform, typeof(EnemyInfo)), "OnEnemyNameDefined", "OnEnemyRatingDefined");
 		Listen (New ("Stats", levelLoader.transform, typeof(StatsManagerScript)), "OnGameOver", "OnBonusCaught");
-		New ("Messages", null, typeof(MessagesReceiverScript));
+		// The player's side of the battle goes out to the enemy; the network's OnEnemy… messages come in on the script itself.
+		Listen (New ("Messages", null, typeof(MessagesReceiverScript)), "OnPlayerPlayed", "OnPlayerIsReady", "OnPlayerNameDefined", "OnPlayerRatingDefined",
+			"OnMissileFired", "OnBonusExecuted", "OnGhostShipDeployed", "OnForceFieldDeployed", "OnMultifireFired", "OnPaused", "OnResumed",
+			"OnPlayerAimDone", "OnBoardArmadaRedeployed", "OnBoardManualDeploymentStarted");
 	}
 
 	// LeaderboardManagerScript's class initializer reads the version, so it joins the persistent root once the version is set.

@@ -25,10 +25,14 @@ public static class EZGUIHost
 		return path;
 	}
 
+	// Active and on no panel away from the screen (a dismissed panel that does not deactivate itself stays active).
 	internal static bool IsActive(GameObject go)
 	{
 		for (Transform t = go.transform; t != null; t = t.parent)
-			if (!t.gameObject.active) return false;
+		{
+			UIPanelBase panel = t.GetComponent<UIPanelBase>();
+			if (!t.gameObject.active || (panel != null && !panel.IsShowing)) return false;
+		}
 		return true;
 	}
 

@@ -76,14 +76,16 @@ namespace UnityEngine
 
 		static void HostReset() { s_LastPos.Clear(); s_Contacts.Clear(); }
 
-		// Optional: called right before a FixedUpdate step, so that moves made outside FixedUpdate count as teleports.
+		// Optional: called right before a FixedUpdate step, so that moves made outside FixedUpdate count as teleports:
+		// a body new or teleported since the last step has no last position, so its next step is not swept.
 		internal static void BeginFixedStep()
 		{
 			Dictionary<Rigidbody, Vector3> now = new Dictionary<Rigidbody, Vector3>(s_Cmp);
 			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody)))
 			{
 				Rigidbody r = (Rigidbody)o;
-				if (r != null && r.gameObject.active) now[r] = r.transform.position;
+				Vector3 last;
+				if (r != null && r.gameObject.active && s_LastPos.TryGetValue(r, out last) && last == r.transform.position) now[r] = last;
 			}
 			s_LastPos = now;
 		}
