@@ -9,6 +9,7 @@ using iBattleships.Communication;
 using iBattleships.Communication.GlobalServer;
 using iBattleships.Communication.Lan;
 using iBattleships.Communication.PeerService;
+using iBattleships.Versioning;
 using NUnit.Framework;
 using UnityEngine;
 
@@ -22,6 +23,7 @@ public class MultiplayerTests
 		void UpdateEnemyBoard (string value) { Got.Add (("UpdateEnemyBoard", value)); }
 		void OnEnemyNameDefined (string value) { Got.Add (("OnEnemyNameDefined", value)); }
 		void OnEnemyPlayed () { Got.Add (("OnEnemyPlayed", null)); }
+		void OnEnemyIsReady () { Got.Add (("OnEnemyIsReady", null)); }
 	}
 
 	// One player's communicator, used as the menus use it, with what it raised and received.
@@ -53,15 +55,6 @@ public class MultiplayerTests
 		public void Initialize (GameObject container) { }
 		public void CloseSession () { }
 		public void ShowAvailablePeers () { }
-	}
-
-	// PlayerScript.Instance, as MessagesReceiverScript hands it the enemy's board.
-	class EnemyBoard : PlayerScript
-	{
-		public readonly string[] Parts = new string[3];
-		void UpdateEnemyShipsPositions (string value) { Parts [0] = value; }
-		void UpdateEnemyShipsRotations (string value) { Parts [1] = value; }
-		void UpdateEnemyBonus (string value) { Parts [2] = value; }
 	}
 
 	private List<string> m_output;
@@ -110,6 +103,30 @@ public class MultiplayerTests
 		Until (() => joiner.Disconnected == 1, "the joiner seeing the host gone");
 		Assert.IsFalse (joiner.C.IsConnected);
 		Assert.AreEqual (0, host.Disconnected);
+	}
+
+	// The host plays through the menus as the start joins them; the enemy is a bare communicator (one game a process).
+	[Test]
+	public void AHostGetsTheEnemysFleetSendsItsOwnAndSeesTheEnemyLeave ()
+	{
+		Environment.SetEnvironmentVariable ("IBATTLESHIPS_LAN_PORT", FreePort ().ToString ());
+		Session.Start (GameVersionFactoryType.Android);
+		Session.Do ("tap Menu System/MainPanel/Multiplayer", "tap Menu System/MultiplayerPanel/Lan", "tap Menu System/LanPanel/HostCombat");
+		var enemy = new Side<LanCommunicator> (new LanCommunicator ());
+		UnityEngine.Object.DontDestroyOnLoad (enemy.Inbox.gameObject);
+		enemy.C.JoinCombat ("127.0.0.1");
+		Printed ("panel StartCombatPanel");
+		// Upright from row 0 in columns 0-5: ships 1, 2, 2, 3, 3 and 4 squares long.
+		enemy.C.SendMessage ("UpdateEnemyBoard", "72.25;0;-17.75|79.25;0;-14.25|86.25;0;-14.25|93.25;0;-10.75|100.25;0;-10.75|107.25;0;-7.25_" + string.Join ("|", Enumerable.Repeat ("0;0;0;1", 6)) + "_");
+		Printed ("UpdateEnemyShipsPositions received: 6");
+		Assert.AreEqual ("SDDCCB.....B", string.Concat (Enumerable.Range (0, 12).Select (i => BoardScript.EnemyBoardScript.GetSquareAt (i / 6 * 3, i % 6).Ship?.name [0] ?? '.')));
+		Session.Do ("tap Menu System/StartCombatPanel/Start");
+		Until (() => enemy.Inbox.Got.Count == 3, "the host's fleet");
+		Assert.AreEqual ("OnEnemyNameDefined UpdateEnemyBoard OnEnemyIsReady", string.Join (" ", enemy.Inbox.Got.Select (m => m.Item1)));
+		enemy.C.SendMessage ("OnEnemyIsReady", null);
+		Printed ("panel CombatPanel");
+		enemy.C.CloseSession ();
+		Printed ("text Menu System/MultiplayerStatusPanel/Message: Connection lost!");
 	}
 
 	[Test]
@@ -190,11 +207,10 @@ public class MultiplayerTests
 		MessagesSwitchScript.UpdateEnemyBoard (null, Vector3Helper.Serialize (positions), string.Join ("|", Array.ConvertAll (rotations, QuaternionHelper.Serialize)), bonus);
 		Assert.AreEqual ("UpdateEnemyBoard", outbox.Sent.Single ().Item1);
 
-		var board = new GameObject ("Player").AddComponent<EnemyBoard> ();
-		new GameObject ("Receiver").AddComponent<MessagesReceiverScript> ().SendMessage ("UpdateEnemyBoard", outbox.Sent [0].Item2);
-		CollectionAssert.AreEqual (positions, Vector3Helper.DeserializeMany (board.Parts [0]));
-		CollectionAssert.AreEqual (rotations, QuaternionHelper.DeserializeMany (board.Parts [1]));
-		string[] catcher = board.Parts [2].Split ('|') [1].Split ('='); // as PlayerScript.UpdateEnemyBonus reads it
+		string[] parts = outbox.Sent [0].Item2.Split ('_'); // as MessagesReceiverScript.UpdateEnemyBoard splits it
+		CollectionAssert.AreEqual (positions, Vector3Helper.DeserializeMany (parts [0]));
+		CollectionAssert.AreEqual (rotations, QuaternionHelper.DeserializeMany (parts [1]));
+		string[] catcher = parts [2].Split ('|') [1].Split ('='); // as PlayerScript.UpdateEnemyBonus reads it
 		Assert.AreEqual ((new Vector2 (0, 8), "MultiFireBonus"), (Serializer.DeserializeVector2 (catcher [0]), catcher [1]));
 
 		var missile = OnMissileFiredMessageArgs.Deserialize (new OnMissileFiredMessageArgs { Target = positions [1], WithTrail = true }.Serialize ());
@@ -210,6 +226,8 @@ public class MultiplayerTests
 		listener.Stop ();
 		return port;
 	}
+
+	private static void Printed (string line) => Until (() => Session.Output.Contains (line), line);
 
 	// Runs frames (which raise what the connections brought) until the condition holds; fails after 5 seconds.
 	private static void Until (Func<bool> condition, string what)
