@@ -81,8 +81,8 @@ namespace iBattleships.Communication.Lan
 			if (menu != null && menu.StatusLabel != null) {
 				UIButton button = hosting ? menu.HostCombatButton : menu.JoinCombatButton;
 				menu.StatusLabel.Text = reason;
-				button.controlIsEnabled = true;
 				button.Hide (false);
+				button.controlIsEnabled = true;
 			}
 		}
 		#endregion
