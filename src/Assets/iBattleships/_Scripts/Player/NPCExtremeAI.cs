@@ -17,6 +17,7 @@ public class NPCExtremeAI : NPCHardAI
 				squaresFree						= board.GetSquaresNotFreeAndNotHit ();
 			}
 
+			info		= new SquareAIInfo ();
 			info.Script	= squaresFree [Random.Range (0, squaresFree.Count)];
 			info.Square	= info.Script.gameObject;
 		}
