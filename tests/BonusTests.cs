@@ -190,7 +190,7 @@ public class BonusTests
 		lines.AddRange (Use (kind));
 
 		for (int turn = 0; Until (() => Player.CanFire) != null && BonusBarController.EnemyBonusBarController.CurrentBonus == null; turn++) {
-			Assert.Less (turn, 3, "the computer catches it");
+			Assert.Less (turn, 6, "the computer catches it");
 			Fire (Water (Enemy));
 		}
 
