@@ -177,6 +177,21 @@ public class MultiplayerTests
 		Until (() => b.Disconnected == 1, "the server telling the enemy is gone");
 	}
 
+	[Test]
+	public void AutoMatchThroughTheMenuShowsTheEnemyFound ()
+	{
+		m_server = new GlobalServer ();
+		m_server.Start (0);
+		Environment.SetEnvironmentVariable ("IBATTLESHIPS_SERVER", "127.0.0.1:" + m_server.Port);
+		Session.Start (GameVersionFactoryType.Android);
+		Session.Do ("tap Menu System/MainPanel/Multiplayer", "tap Menu System/MultiplayerPanel/GlobalServer", "tap Menu System/GlobalServerPanel/AutoMatchEnemy");
+		var enemy = new Side<GlobalServerCommunicator> (new GlobalServerCommunicator ());
+		PlayerInfo.Name = "Bob";
+		enemy.C.Client.CreateGame ();
+		Printed ("text Menu System/GlobalServerPanel/AutoMatchEnemy: " + string.Format (Globalization.Texts.EnemyFound, "Bob", SystemInfo.deviceName) + " [disabled]");
+		enemy.C.CloseSession ();
+	}
+
 	[TestCase ("Bluetooth")]
 	[TestCase ("Game Center")]
 	public void PeerServiceSidesFindEachOtherAndExchangeAMessage (string service)

@@ -60,7 +60,6 @@ public class GlobalServerMenuController : MenuControllerBase
     private void StopRefreshServerInfo()
     {
         GlobalServerClient.Instance.ServerInfoReceived -= HandleGlobalServerClientInstanceServerInfoReceived;
-        GlobalServerClient.Instance.GameCreated -= HandleGlobalServerClientInstanceGameCreated;
         StopCoroutine("RefreshServerInfo");
         m_keepRefreshingServerInfo = false;
     }
@@ -87,6 +86,7 @@ public class GlobalServerMenuController : MenuControllerBase
     {
         base.Hide();
         StopRefreshServerInfo();
+        GlobalServerClient.Instance.GameCreated -= HandleGlobalServerClientInstanceGameCreated;
         GlobalServerCommunicator.Instance.CloseSession();
     }
     #endregion
