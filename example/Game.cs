@@ -46,7 +46,14 @@ public static class Game
 			Slide (words.Skip (1).ToArray ());
 			break;
 		case "wait":
-			EngineHost.Run (float.Parse (words [1], CultureInfo.InvariantCulture));
+			float seconds;
+
+			if (words.Length < 2 || !float.TryParse (words [1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out seconds)) {
+				EngineHost.Output ("wait <seconds>");
+				return true;
+			}
+
+			EngineHost.Run (seconds);
 			return !Application.HostQuitRequested;
 		case "quit":
 			return false;

@@ -26,4 +26,13 @@ public class StartTests
 		Assert.AreEqual (2, Program.Main (new string[] { "Windows" }));
 		Assert.AreEqual (2, Program.Main (new string[] { "3" }));
 	}
+
+	[Test]
+	public void AWaitWithoutSecondsSaysHowAndTheGameGoesOn ()
+	{
+		Session.Start (GameVersionFactoryType.Android);
+
+		CollectionAssert.AreEqual (new[] { "wait <seconds>", "wait <seconds>" }, Session.Do ("wait", "wait soon"));
+		Assert.IsTrue (Game.Execute ("wait"));
+	}
 }
