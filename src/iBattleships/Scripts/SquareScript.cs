@@ -123,7 +123,7 @@ public class SquareScript : MonoBehaviour {
 
 		foreach (SquareScript other in others) {
 		
-			if (other.GetInstanceID() != from.GetInstanceID()) {
+			if (other.gameObject.GetInstanceID() != from.GetInstanceID()) {
 
 				float distanceFrom = Vector3.Distance(other.transform.position, from.transform.position);
 

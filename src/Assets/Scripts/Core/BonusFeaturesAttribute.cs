@@ -12,7 +12,7 @@ public sealed class BonusFeaturesAttribute : Attribute
 		CombatMaxInstances = int.MaxValue;
 	}
 	
-	public BonusFeaturesAttribute(int CombatMaxInstances) { }
+	public BonusFeaturesAttribute(int CombatMaxInstances) { this.CombatMaxInstances = CombatMaxInstances; }
 	
 	/// <summary>
 	/// Gets or sets the combat max instances.

@@ -210,7 +210,10 @@ public class BonusBarController : MonoBehaviour
 	{
 		if (this.m_currentBonus != null && !m_hasUsedBonusInThisTurn && this.IsPlayerBonusBarTurn && PlayerScript.Instance.CanFire)
 		{	
-			this.m_clickSound.PlayOneShot(this.m_clickSound.clip);
+			if (this.m_clickSound != null)
+			{
+				this.m_clickSound.PlayOneShot(this.m_clickSound.clip);
+			}
 			this.ExecuteCurrentBonus();
 		}
 	}

@@ -82,6 +82,11 @@ public class HelpInGameScript : MonoBehaviour
 
     IEnumerator DelayShowHelpBubble(HelpBubble helpBubble)
     {
+        if (HasBubbleAlreadyShow(helpBubble))
+        {
+            yield break;
+        }
+
         SHInput.Paused = true;
         yield return new WaitForSeconds(1.5f);
         this.ShowHelpBubble(helpBubble);

@@ -40,7 +40,7 @@ public class ShipAntennaScript : MonoBehaviour {
                 "looptype", iTween.LoopType.loop
                 });
 
-            if (PlayerScript.Instance.IsMyTurn) {
+            if (PlayerScript.Instance != null && PlayerScript.Instance.IsMyTurn) {
                 iTween.Pause(transformAntenna.gameObject);
             }
         }

@@ -29,6 +29,11 @@ public class ShipPropellerScript : MonoBehaviour {
 
     private void AnimatePropeller () {
         Transform transformProper = this.transform.FindChild("Proper");
+
+        if (transformProper == null) {
+            return;
+        }
+
         iTweenHelper.RotateBy(transformProper.gameObject,
             new object[] {
             "islocal", true,
@@ -38,7 +43,7 @@ public class ShipPropellerScript : MonoBehaviour {
             "looptype", iTween.LoopType.loop
             });
 
-        if (PlayerScript.Instance.IsMyTurn) {
+        if (PlayerScript.Instance != null && PlayerScript.Instance.IsMyTurn) {
             iTween.Pause(transformProper.gameObject);
         }
     }
