@@ -3,7 +3,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using iBattleships.Versioning;
-using Pelvefen.HUD.EZGUI;
+using Skahal.HUD.EZGUI;
 using UnityEngine;
 
 public static class Game

@@ -1,7 +1,7 @@
 using iBattleships.Versioning;
 using iBattleships.Versioning.iOS;
 using NUnit.Framework;
-using Pelvefen.SocialGamingNetwork.Local;
+using Skahal.SocialGamingNetwork.Local;
 
 [TestFixture]
 public class VersioningTests

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Pelvefen.Logging;
+using Skahal.Logging;
 using UnityEngine;
 
 public class PlayerScript : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
-using Pelvefen;
-using Pelvefen.Logging;
+using Skahal;
+using Skahal.Logging;
 using iBattleships.Versioning;
 
 [AddComponentMenu("iBattleships/Quality/GameObjectsQualityController")]

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen;
+using Skahal;
 
 public class ShipExplosionPoolScript : PoolScript {
     #region PoolScript abstract members implementation

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen.ParticleSystems;
+using Skahal.ParticleSystems;
 
 public class WaterSplashPoolScript : PoolScript {
     #region PoolScript abstract members implementation

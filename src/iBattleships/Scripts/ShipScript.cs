@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Pelvefen.Logging;
+using Skahal.Logging;
 using iBattleships.Versioning;
 using iBattleships.Versioning.Helpers;
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen.Logging;
+using Skahal.Logging;
 using iBattleships.Global;
 
 public class SpawnScript : MonoBehaviour {

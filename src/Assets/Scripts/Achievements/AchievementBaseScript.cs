@@ -1,4 +1,4 @@
-using Pelvefen.Logging;
+using Skahal.Logging;
 using UnityEngine;
 
 public abstract class AchievementBaseScript : MonoBehaviour

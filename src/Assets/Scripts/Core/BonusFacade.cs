@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
-using Pelvefen.Logging;
-using Pelvefen.Reflection;
+using Skahal.Logging;
+using Skahal.Reflection;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
-using Pelvefen.Logging;
-using Pelvefen.UI;
+using Skahal.Logging;
+using Skahal.UI;
 using iBattleships.Versioning;
 
 public class LevelLoaderScript : MonoBehaviour {

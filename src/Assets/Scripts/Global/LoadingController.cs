@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen.Common;
+using Skahal.Common;
 using iBattleships.Versioning;
 using iBattleships.Global;
 

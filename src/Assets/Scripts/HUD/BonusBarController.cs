@@ -1,6 +1,6 @@
-using Pelvefen.Logging;
+using Skahal.Logging;
 using UnityEngine;
-using Pelvefen;
+using Skahal;
 
 [RequireComponent(typeof(AudioSource))]
 [AddComponentMenu("iBattleships/HUD/BonusBarController")]

@@ -1,8 +1,8 @@
-using Pelvefen.Logging;
+using Skahal.Logging;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Pelvefen;
+using Skahal;
 
 [AddComponentMenu("iBattleships/HUD/BottomMessageBarController")]
 public class BottomMessageBarController : MonoBehaviour

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen.HUD.EZGUI;
+using Skahal.HUD.EZGUI;
 
 [AddComponentMenu("iBattleships/HUD/CurrentTurnIndicatorController")]
 public class CurrentTurnIndicatorController : MonoBehaviour {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Pelvefen.Logging;
+using Skahal.Logging;
 
 public class DebugBarScript : MonoBehaviour {
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Pelvefen.Logging;
+using Skahal.Logging;
 
 [AddComponentMenu("iBattleships/HUD/EnergyBarController")]
 public class EnergyBarController : MonoBehaviour

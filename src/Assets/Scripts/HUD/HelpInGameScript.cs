@@ -1,5 +1,5 @@
 using System.Collections;
-using Pelvefen.Logging;
+using Skahal.Logging;
 using UnityEngine;
 
 [AddComponentMenu("iBattleships/HUD/HelpInGameScript")]

@@ -1,4 +1,4 @@
-using Pelvefen.HUD.EZGUI;
+using Skahal.HUD.EZGUI;
 using iBattleships.Menu.Strateties;
 using iBattleships.Global;
 

@@ -1,4 +1,4 @@
-using Pelvefen.Logging;
+using Skahal.Logging;
 using UnityEngine;
 
 namespace iBattleships.Versioning

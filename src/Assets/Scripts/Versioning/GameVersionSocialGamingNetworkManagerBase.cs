@@ -1,5 +1,5 @@
-using Pelvefen.Infrastructure.Framework.Commons.Mobile;
-using Pelvefen.SocialGamingNetwork;
+using Skahal.Infrastructure.Framework.Commons.Mobile;
+using Skahal.SocialGamingNetwork;
 
 namespace iBattleships.Versioning
 {

@@ -1,4 +1,4 @@
-using Pelvefen.Logging;
+using Skahal.Logging;
 
 public class NPCInputInfo
 {

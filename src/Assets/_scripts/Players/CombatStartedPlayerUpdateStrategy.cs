@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen;
+using Skahal;
 
 public class CombatStartedPlayerUpdateStrategy : IPlayerUpdateStrategy
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen.Logging;
+using Skahal.Logging;
 
 public class EnemyInfo : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Pelvefen.Logging;
+using Skahal.Logging;
 
 public class NPCScript : MonoBehaviour
 {

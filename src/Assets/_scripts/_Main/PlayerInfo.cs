@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Pelvefen.Logging;
+using Skahal.Logging;
 
 public class PlayerInfo : MonoBehaviour
 {

@@ -91,7 +91,7 @@ public class DayNightControllerScript : MonoBehaviour
 		m_appliedIsDay = isDay;
 		if (changed)
 		{
-			Pelvefen.Logging.SHLog.Debug("DayNightControllerScript: {0} started ({1}).", isDay ? "day" : "night", Behavior);
+			Skahal.Logging.SHLog.Debug("DayNightControllerScript: {0} started ({1}).", isDay ? "day" : "night", Behavior);
 			Messenger.Send(isDay ? "OnDayStarted" : "OnNightStarted");
 		}
 	}

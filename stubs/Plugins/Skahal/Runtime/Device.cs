@@ -71,7 +71,7 @@ public class SHGameObjectsQualityController : MonoBehaviour
 	}
 }
 
-namespace Pelvefen.Sounds
+namespace Skahal.Sounds
 {
 	public static class SHAudioSource
 	{
@@ -102,7 +102,7 @@ public static class SHSoundManager
 		set
 		{
 			s_volume = value;
-			Pelvefen.Sounds.SHAudioSource.ChangeVolumeFromAll(value);
+			Skahal.Sounds.SHAudioSource.ChangeVolumeFromAll(value);
 		}
 	}
 

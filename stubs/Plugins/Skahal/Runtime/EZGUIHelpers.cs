@@ -1,9 +1,9 @@
-// Replacement for the maker's framework (written from its callers): Pelvefen.HUD.EZGUI finders and extensions of EZGUI controls.
+// Replacement for the maker's framework (written from its callers): Skahal.HUD.EZGUI finders and extensions of EZGUI controls.
 using System;
 using System.Collections;
 using UnityEngine;
 
-namespace Pelvefen.HUD.EZGUI
+namespace Skahal.HUD.EZGUI
 {
 	internal static class SHControlFinder
 	{

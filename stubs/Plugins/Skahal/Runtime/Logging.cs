@@ -1,5 +1,5 @@
-// Replacement for the maker's framework (written from its callers): SHLog in both namespaces the game imports.
-namespace Pelvefen.Logging
+// Replacement for the maker's framework (written from its callers): SHLog, the game's log to the console.
+namespace Skahal.Logging
 {
 	public static class SHLog
 	{
@@ -21,27 +21,6 @@ namespace Pelvefen.Logging
 		internal static string Format(string message, object[] args)
 		{
 			return args == null || args.Length == 0 ? message : string.Format(message, args);
-		}
-	}
-}
-
-namespace Skahal.Logging
-{
-	public static class SHLog
-	{
-		public static void Debug(string message, params object[] args)
-		{
-			Pelvefen.Logging.SHLog.Debug(message, args);
-		}
-
-		public static void Warning(string message, params object[] args)
-		{
-			Pelvefen.Logging.SHLog.Warning(message, args);
-		}
-
-		public static void Error(string message, params object[] args)
-		{
-			Pelvefen.Logging.SHLog.Error(message, args);
 		}
 	}
 }

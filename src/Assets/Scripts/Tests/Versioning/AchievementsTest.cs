@@ -1,4 +1,4 @@
-using Pelvefen.UnitTest;
+using Skahal.UnitTest;
 using NUnit.Framework;
 using System;
 using iBattleships.Versioning;

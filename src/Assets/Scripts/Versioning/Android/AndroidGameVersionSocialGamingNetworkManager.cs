@@ -1,6 +1,6 @@
-using Pelvefen.Logging;
-using Pelvefen.Infrastructure.Framework.Commons.Mobile;
-using Pelvefen.SocialGamingNetwork;
+using Skahal.Logging;
+using Skahal.Infrastructure.Framework.Commons.Mobile;
+using Skahal.SocialGamingNetwork;
 
 namespace iBattleships.Versioning.Android
 {
@@ -10,7 +10,7 @@ namespace iBattleships.Versioning.Android
 
         public AndroidGameVersionSocialGamingNetworkManager()
         {
-            SGNFactory = new Pelvefen.SocialGamingNetwork.Local.SHLocalSGNFactory();
+            SGNFactory = new Skahal.SocialGamingNetwork.Local.SHLocalSGNFactory();
             SupportsLeaderboards = true;
             SupportsAchievements = false;
             AchievementsManager = new SimpleGameVersionAchievementsManager();

@@ -1,8 +1,8 @@
 using System;
 using iBattleships.Versioning.Android;
 using NUnit.Framework;
-using Pelvefen.Logging;
-using Pelvefen.SocialGamingNetwork.Local;
+using Skahal.Logging;
+using Skahal.SocialGamingNetwork.Local;
 
 public class AndroidGameVersionFactoryTest : TestScript
 {

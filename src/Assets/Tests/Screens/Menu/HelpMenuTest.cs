@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Pelvefen.HUD.EZGUI;
+using Skahal.HUD.EZGUI;
 using iBattleships.Tests;
 using static Globalization;
 using NUnit.Framework;

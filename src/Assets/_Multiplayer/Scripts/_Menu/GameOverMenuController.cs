@@ -1,4 +1,4 @@
-using Pelvefen.MemoryManagement;
+using Skahal.MemoryManagement;
 using UnityEngine;
 
 [AddComponentMenu("iBattleships/Menu/GameOverMenuController")]

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Globalization;
-using Pelvefen.HUD.EZGUI;
+using Skahal.HUD.EZGUI;
 using iBattleships.Communication.GlobalServer;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-using Pelvefen.HUD.EZGUI;
+using Skahal.HUD.EZGUI;
 using UnityEngine;
 
 public abstract class MenuControllerBase : SHMenuControllerBase

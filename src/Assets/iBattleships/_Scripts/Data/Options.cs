@@ -1,6 +1,6 @@
 using UnityEngine;
-using Pelvefen;
-using Pelvefen.Sounds;
+using Skahal;
+using Skahal.Sounds;
 
 public static class Options
 {
@@ -12,33 +12,33 @@ public static class Options
 	static Options ()
 	{
 		BackgroundSoundVolume	= PlayerPrefs.GetFloat ("BackgroundSoundVolume", 10.0f);
-		Pelvefen.Logging.SHLog.Debug ("Read BackgroundSoundVolume = " + BackgroundSoundVolume);
+		Skahal.Logging.SHLog.Debug ("Read BackgroundSoundVolume = " + BackgroundSoundVolume);
 		
 		FxSoundVolume			= PlayerPrefs.GetFloat ("FxSoundVolume", 10.0f);
-		Pelvefen.Logging.SHLog.Debug ("Read FxSoundVolume = " + FxSoundVolume);
+		Skahal.Logging.SHLog.Debug ("Read FxSoundVolume = " + FxSoundVolume);
 		
 		DayNightBehavior		= ParseDayAndNightBehavior (PlayerPrefs.GetInt ("DayAndNightBehavior"));
-		Pelvefen.Logging.SHLog.Debug ("Read DayNightBehavior = " + DayNightBehavior.ToString ());
+		Skahal.Logging.SHLog.Debug ("Read DayNightBehavior = " + DayNightBehavior.ToString ());
 		
 		VibrateEnabled			= PlayerPrefs.GetInt ("VibrateEnabled", 1) == 1;
-		Pelvefen.Logging.SHLog.Debug ("Read VibrateEnabled = " + VibrateEnabled);
+		Skahal.Logging.SHLog.Debug ("Read VibrateEnabled = " + VibrateEnabled);
 	}
 
 	public static void Save ()
 	{
-		Pelvefen.Logging.SHLog.Debug ("Saving BackgroundSoundVolume = " + BackgroundSoundVolume);
+		Skahal.Logging.SHLog.Debug ("Saving BackgroundSoundVolume = " + BackgroundSoundVolume);
 		PlayerPrefs.SetFloat ("BackgroundSoundVolume", BackgroundSoundVolume);
 		
-		Pelvefen.Logging.SHLog.Debug ("Saving FxSoundVolume = " + FxSoundVolume);
+		Skahal.Logging.SHLog.Debug ("Saving FxSoundVolume = " + FxSoundVolume);
 		PlayerPrefs.SetFloat ("FxSoundVolume", FxSoundVolume);
 		
-		Pelvefen.Logging.SHLog.Debug ("Saving DayNightBehavior = " + DayNightBehavior);
+		Skahal.Logging.SHLog.Debug ("Saving DayNightBehavior = " + DayNightBehavior);
 		PlayerPrefs.SetInt ("DayAndNightBehavior", (int)DayNightBehavior);
 		
-		Pelvefen.Logging.SHLog.Debug ("Saving VibrateEnabled = " + VibrateEnabled);
+		Skahal.Logging.SHLog.Debug ("Saving VibrateEnabled = " + VibrateEnabled);
 		PlayerPrefs.SetInt ("VibrateEnabled", VibrateEnabled ? 1 : 0);
 		
-		Pelvefen.Logging.SHLog.Debug ("Options saved.");
+		Skahal.Logging.SHLog.Debug ("Options saved.");
 		
 		ConfigureLevelByOptions ();
 	}

@@ -1,8 +1,8 @@
 using System;
 using UnityEngine;
-using Pelvefen;
-using Pelvefen.Logging;
-using Pelvefen.Localization;
+using Skahal;
+using Skahal.Logging;
+using Skahal.Localization;
 
 using iBattleships.Versioning;
 using iBattleships.Menu.Strateties;

@@ -1,9 +1,9 @@
 using UnityEngine;
 using System;
 
-using Pelvefen;
-using Pelvefen.Logging;
-using Pelvefen.Localization;
+using Skahal;
+using Skahal.Logging;
+using Skahal.Localization;
 
 [AddComponentMenu("iBattleships/Menu/MultiplayerStatusMenuController")]
 public class MultiplayerStatusMenuController : SHMenuControllerBase 

@@ -1,7 +1,7 @@
 using UnityEngine;
-using Pelvefen;
-using Pelvefen.Logging;
-using Pelvefen.Localization;
+using Skahal;
+using Skahal.Logging;
+using Skahal.Localization;
 
 [AddComponentMenu("iBattleships/Menu/OptionsMenuController")]
 public class OptionsMenuController : MenuControllerBase 

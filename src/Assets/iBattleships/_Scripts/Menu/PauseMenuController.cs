@@ -1,6 +1,6 @@
 using UnityEngine;
-using Pelvefen;
-using Pelvefen.Localization;
+using Skahal;
+using Skahal.Localization;
 
 [AddComponentMenu("iBattleships/Menu/PauseMenuController")]
 public class PauseMenuController : SHMenuControllerBase 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen.Localization;
+using Skahal.Localization;
 
 using iBattleships.Versioning;
 using iBattleships.Menu.Strateties;

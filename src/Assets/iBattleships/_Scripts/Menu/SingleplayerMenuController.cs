@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen.Localization;
+using Skahal.Localization;
 
 [AddComponentMenu("iBattleships/Menu/SingleplayerMenuController")]
 public class SingleplayerMenuController : MenuControllerBase 

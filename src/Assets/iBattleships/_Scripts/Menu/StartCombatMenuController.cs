@@ -1,8 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
-using Pelvefen;
-using Pelvefen.Localization;
+using Skahal;
+using Skahal.Localization;
 
 [AddComponentMenu("iBattleships/Menu/StartCombatMenuController")]
 public class StartCombatMenuController : SHMenuControllerBase 

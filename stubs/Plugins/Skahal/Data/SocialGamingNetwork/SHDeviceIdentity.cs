@@ -2,7 +2,7 @@
 using System;
 using UnityEngine;
 
-namespace Pelvefen.Infrastructure.Framework.Commons.Mobile
+namespace Skahal.Infrastructure.Framework.Commons.Mobile
 {
 	public static class SHDeviceIdentity
 	{

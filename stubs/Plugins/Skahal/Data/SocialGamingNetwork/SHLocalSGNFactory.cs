@@ -1,7 +1,7 @@
 // Replacement for the maker's framework (written from its callers): local (this machine) and Game Center social gaming network factories.
-using Pelvefen.SocialGamingNetwork;
+using Skahal.SocialGamingNetwork;
 
-namespace Pelvefen.SocialGamingNetwork.Local
+namespace Skahal.SocialGamingNetwork.Local
 {
 	public class SHLocalSGNFactory : SHPrefsSGNFactoryBase
 	{

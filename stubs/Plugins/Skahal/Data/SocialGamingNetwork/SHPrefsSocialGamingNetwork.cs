@@ -2,10 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Pelvefen.Infrastructure.Framework.Commons.Mobile;
+using Skahal.Infrastructure.Framework.Commons.Mobile;
 using UnityEngine;
 
-namespace Pelvefen.SocialGamingNetwork
+namespace Skahal.SocialGamingNetwork
 {
 	// Factory whose four managers are one session kept under its own PlayerPrefs key prefix.
 	public abstract class SHPrefsSGNFactoryBase : ISGNFactory

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pelvefen.HUD.EZGUI;
+using Skahal.HUD.EZGUI;
 using iBattleships.Tests;
 using static Globalization;
 using NUnit.Framework;

@@ -1,4 +1,4 @@
-using Pelvefen.HUD.EZGUI;
+using Skahal.HUD.EZGUI;
 using NUnit.Framework;
 using UnityEngine;
 using iBattleships.Tests;
@@ -56,7 +56,7 @@ public class OptionsMenuTest : TestScript {
 		} else {
 			Assert.AreEqual(5f, Options.FxSoundVolume, "The value on Options.FxSoundVolume should be equivalent the value set in FxSound slider.");
 			
-			var currentAudioSources = Pelvefen.Sounds.SHAudioSource.FindAll();
+			var currentAudioSources = Skahal.Sounds.SHAudioSource.FindAll();
 			foreach (var audioSource in currentAudioSources) {
 				Assert.AreEqual(0.5f, audioSource.volume, "The value of all current scene's AudioSource should be equivalent the value set in FxSound slider.");
 			}

@@ -1,4 +1,4 @@
-using Pelvefen.HUD.EZGUI;
+using Skahal.HUD.EZGUI;
 using NUnit.Framework;
 using UnityEngine;
 using iBattleships.Tests;

@@ -1,4 +1,4 @@
-using Pelvefen.Logging;
+using Skahal.Logging;
 
 namespace iBattleships.Versioning.iOS.Classic.BR
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-namespace Pelvefen.Reflection
+namespace Skahal.Reflection
 {
 	public static class SHReflection
 	{
@@ -41,7 +41,7 @@ namespace Pelvefen.Reflection
 	}
 }
 
-namespace Pelvefen.MemoryManagement
+namespace Skahal.MemoryManagement
 {
 	public static class SHMemoryCleaner
 	{
@@ -53,7 +53,7 @@ namespace Pelvefen.MemoryManagement
 	}
 }
 
-namespace Pelvefen.ParticleSystems
+namespace Skahal.ParticleSystems
 {
 	public static class SHParticleEmitterExtensions
 	{
