@@ -856,20 +856,20 @@ public class BoardScript : MonoBehaviour {
 							GameObject obj = hitSquare.transform.gameObject;
 							ShipScript currentDeployingShipScript = (ShipScript) m_currentDeployingShip.GetComponent("ShipScript");
 							int squares = ShipScript.GetSquaresByModel(currentDeployingShipScript.GetModel());
-							SquareScript fisrtSquareScript = (SquareScript) obj.GetComponent("SquareScript");
-							SquareScript fisrtCalcSquare = null;
+							SquareScript firstSquareScript = (SquareScript) obj.GetComponent("SquareScript");
+							SquareScript firstCalcSquare = null;
 							if (m_currentDeployingShip.transform.rotation.y == 0) {
-								int v = fisrtSquareScript.BoardVerticalIndex;
-								if (AreVerticalSquaresFree(ref v, fisrtSquareScript.BoardHorizontalIndex, squares, m_currentDeployingShip)) {
-									fisrtCalcSquare = m_squares[v, fisrtSquareScript.BoardHorizontalIndex];
-									this.FitVerticalShipPosition(m_currentDeployingShip, squares, fisrtCalcSquare);
+								int v = firstSquareScript.BoardVerticalIndex;
+								if (AreVerticalSquaresFree(ref v, firstSquareScript.BoardHorizontalIndex, squares, m_currentDeployingShip)) {
+									firstCalcSquare = m_squares[v, firstSquareScript.BoardHorizontalIndex];
+									this.FitVerticalShipPosition(m_currentDeployingShip, squares, firstCalcSquare);
 								}
 							}
 							else {
-								int h = fisrtSquareScript.BoardHorizontalIndex;
-								if (AreHorizontalSquaresFree(fisrtSquareScript.BoardVerticalIndex, ref h, squares, m_currentDeployingShip)) {
-									fisrtCalcSquare = m_squares[fisrtSquareScript.BoardVerticalIndex, h];
-									this.FitHorizontalShipPosition(m_currentDeployingShip, squares, fisrtCalcSquare);
+								int h = firstSquareScript.BoardHorizontalIndex;
+								if (AreHorizontalSquaresFree(firstSquareScript.BoardVerticalIndex, ref h, squares, m_currentDeployingShip)) {
+									firstCalcSquare = m_squares[firstSquareScript.BoardVerticalIndex, h];
+									this.FitHorizontalShipPosition(m_currentDeployingShip, squares, firstCalcSquare);
 								}
 							}
 						}
@@ -892,9 +892,9 @@ public class BoardScript : MonoBehaviour {
 		MarkSquaresToManualDeploy();
 	}
 	
-	private void MarkAsCurrentDeployingShip(GameObject ship, bool chnageLastShipInstanceID = true) {
+	private void MarkAsCurrentDeployingShip(GameObject ship, bool changeLastShipInstanceID = true) {
 		m_currentDeployingShip = ship;
-		if (chnageLastShipInstanceID) {
+		if (changeLastShipInstanceID) {
 			s_lastShipInstanceID = m_currentDeployingShip.GetInstanceID();
 		}
 		m_currentDeployingShipHasChanged = true;
@@ -1024,20 +1024,20 @@ public class BoardScript : MonoBehaviour {
 			return false;
 		}
 		
-		int vundebound = v - (squares - 1);
-		if (vundebound < 0) {
-			v = v + (vundebound * -1);
-			vundebound = 0;
+		int vlowerbound = v - (squares - 1);
+		if (vlowerbound < 0) {
+			v = v + (vlowerbound * -1);
+			vlowerbound = 0;
 		}
 		else if (v < vupperbound) {
-			SquareScript initialSquare = (SquareScript) (m_squares[vundebound,h].GetComponent("SquareScript"));
+			SquareScript initialSquare = (SquareScript) (m_squares[vlowerbound,h].GetComponent("SquareScript"));
 			if ((initialSquare.Ship != null && initialSquare.Ship != ship) || initialSquare.IsHit) {
 				v = v + 1;
-				vundebound = vundebound + 1;
+				vlowerbound = vlowerbound + 1;
 			}
 		}
 		
-		for (int i = vundebound; i < (vundebound + squares) && i <= vupperbound; i++) {
+		for (int i = vlowerbound; i < (vlowerbound + squares) && i <= vupperbound; i++) {
 			SquareScript square = (SquareScript) (m_squares[i,h].GetComponent("SquareScript"));
 			if ((square.Ship != null && square.Ship != ship) || square.IsHit) {
 				v = v + 1;
@@ -1049,25 +1049,25 @@ public class BoardScript : MonoBehaviour {
 	}
 	
 	private bool AreHorizontalSquaresFree(int v, ref int h, int squares, GameObject ship) {
-		int hundebound = h - (squares - 1);
+		int hlowerbound = h - (squares - 1);
 		int hupperbound = m_squares.GetUpperBound(1);
 		if (h < 0 || h > hupperbound) {
 			return false;
 		}
 		
-		if (hundebound < 0) {
-			h = h + (hundebound * -1);
-			hundebound = 0;
+		if (hlowerbound < 0) {
+			h = h + (hlowerbound * -1);
+			hlowerbound = 0;
 		}
 		else if (h < hupperbound) {
-			SquareScript initialSquare = (SquareScript) (m_squares[v,hundebound].GetComponent("SquareScript"));
+			SquareScript initialSquare = (SquareScript) (m_squares[v,hlowerbound].GetComponent("SquareScript"));
 			if ((initialSquare.Ship != null && initialSquare.Ship != ship) || initialSquare.IsHit) {
 				h = h + 1;
-				hundebound = hundebound + 1;
+				hlowerbound = hlowerbound + 1;
 			}
 		}
 		
-		for (int i = hundebound; i < (hundebound + squares) && i <= hupperbound; i++) {
+		for (int i = hlowerbound; i < (hlowerbound + squares) && i <= hupperbound; i++) {
 			SquareScript square = (SquareScript) (m_squares[v,i].GetComponent("SquareScript"));
 			if ((square.Ship != null && square.Ship != ship) || square.IsHit) {
 				h = h + 1;
@@ -1079,12 +1079,12 @@ public class BoardScript : MonoBehaviour {
 	}
 	
 	private bool MarkVerticalSquares(int v, int h, int squares, GameObject ship, bool free) {
-		int undebound = v - (squares - 1);
-		if (undebound < 0) {
+		int lowerbound = v - (squares - 1);
+		if (lowerbound < 0) {
 			return false;
 		}
 		
-		for (int i = undebound; i < (undebound + squares) && i <= m_squares.GetUpperBound(0); i++) {
+		for (int i = lowerbound; i < (lowerbound + squares) && i <= m_squares.GetUpperBound(0); i++) {
 			SquareScript square = (SquareScript) (m_squares[i,h].GetComponent("SquareScript"));
 			if (free) {
 				square.Ship = null;
@@ -1098,14 +1098,14 @@ public class BoardScript : MonoBehaviour {
 	}
 	
 	private bool MarkHorizontalSquares(int v, int h, int squares, GameObject ship, bool free) {
-		int undebound = h - (squares - 1);
+		int lowerbound = h - (squares - 1);
 		int upperbound = m_squares.GetUpperBound(1);
 		
-		if (undebound < 0 || undebound > upperbound) {
+		if (lowerbound < 0 || lowerbound > upperbound) {
 			return false;
 		}
 		
-		for (int i = undebound; i < (undebound + squares) && i <= upperbound; i++) {
+		for (int i = lowerbound; i < (lowerbound + squares) && i <= upperbound; i++) {
 			SquareScript square = (SquareScript) (m_squares[v,i].GetComponent("SquareScript"));
 			if (free) {
 				square.Ship = null;
@@ -1162,7 +1162,7 @@ public class BoardScript : MonoBehaviour {
 		ship.transform.position = new Vector3(x, ship.transform.position.y, z);
 	}
 	
-	public bool HasContiguousFreeSquares(int contiguosSquares) {
+	public bool HasContiguousFreeSquares(int contiguousSquares) {
 		int count;
 		
 		for (int h = 0; h < 9; h++) {
@@ -1176,7 +1176,7 @@ public class BoardScript : MonoBehaviour {
 					count = 0;
 				}
 				
-				if (count == contiguosSquares) {
+				if (count == contiguousSquares) {
 					return true;
 				}
 			}
@@ -1193,7 +1193,7 @@ public class BoardScript : MonoBehaviour {
 					count = 0;
 				}
 				
-				if (count == contiguosSquares) {
+				if (count == contiguousSquares) {
 					return true;
 				}
 			}
