@@ -9,7 +9,7 @@ public class BoardScript : MonoBehaviour {
 	private int m_totalShipsHits = 0;
 	private float m_left;
 	private float m_top;
-	private SquareScript[,] m_squares = new SquareScript [6,9];
+	private SquareScript[,] m_squares = new SquareScript [Config.BoardVerticalSquares,Config.BoardHorizontalSquares];
 	private List<GameObject> m_ships = new List<GameObject>();
 	private bool m_isManualDeploying = false;
 	private bool m_isRedeploying = false;
@@ -118,8 +118,8 @@ public class BoardScript : MonoBehaviour {
 	/* GET ALL FREE SQUARES */
 	public IList<SquareScript> GetSquaresFree() {
 		List<SquareScript> list = new List<SquareScript>();
-		for (int h = 0; h < 9; h++) {
-			for (int v = 0; v < 6; v++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				SquareScript square = m_squares[v, h];
 				if (square.Ship == null) {
 					list.Add(square);
@@ -135,8 +135,8 @@ public class BoardScript : MonoBehaviour {
 	public IList<SquareScript> GetSquaresNotFreeAndNotHit() {
 		LockSquaresBelowShips(true);
 		List<SquareScript> list = new List<SquareScript>();
-		for (int h = 0; h < 9; h++) {
-			for (int v = 0; v < 6; v++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				SquareScript square = m_squares[v, h];
 				if (square.Ship != null && !square.IsHit) {
 					list.Add(square);
@@ -151,8 +151,8 @@ public class BoardScript : MonoBehaviour {
 	/* GET ALL SQUARES THAT WAS NOT YET HIT */
 	public IList<SquareScript> GetSquaresNotHit() {
 		List<SquareScript> list = new List<SquareScript>();
-		for (int h = 0; h < 9; h++) {
-			for (int v = 0; v < 6; v++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				SquareScript square = m_squares[v, h];
 				if (!square.IsHit) {
 					list.Add(square);
@@ -167,8 +167,8 @@ public class BoardScript : MonoBehaviour {
 	/* GET ALL SQUARES THAT HAS SMOKE AREA */
 	/* It doesnt return squares, which have hit ship, that is already sank. */
 	public bool HasSmoke() {
-		for (int h = 0; h < 9; h++) {
-			for (int v = 0; v < 6; v++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				SquareScript square = m_squares[v, h];
 				if (square.IsHit) {
 					GameObject ship = square.Ship;
@@ -187,8 +187,8 @@ public class BoardScript : MonoBehaviour {
 	/* It doesnt return squares, which have hit ship, that is already sank. */
 	public IList<SquareScript> GetSquaresWithSmoke() {
 		List<SquareScript> list = new List<SquareScript>();
-		for (int h = 0; h < 9; h++) {
-			for (int v = 0; v < 6; v++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				SquareScript square = m_squares[v, h];
 				if (square.IsHit) {
 					GameObject ship = square.Ship;
@@ -334,7 +334,7 @@ public class BoardScript : MonoBehaviour {
 		int h = centerSquare.BoardHorizontalIndex;
 		List<SquareScript> list = new List<SquareScript>(); /* RETURN */
 	
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i < Config.BoardVerticalSquares; i++) {
 			if (i != v) {
 				AddSquareNotHitToList(i, h, list);
 			}
@@ -351,7 +351,7 @@ public class BoardScript : MonoBehaviour {
 		int h = centerSquare.BoardHorizontalIndex;
 		List<SquareScript> list = new List<SquareScript>(); /* RETURN */
 	
-		for (int i = 0; i < 9; i++) {
+		for (int i = 0; i < Config.BoardHorizontalSquares; i++) {
 			if (i != h) {
 				AddSquareNotHitToList(v, i, list);
 			}
@@ -478,8 +478,8 @@ public class BoardScript : MonoBehaviour {
 	public IList<SquareScript> GetShipSquares(GameObject ship) {
 		LockSquaresBelowShips(true);
 		List<SquareScript> list = new List<SquareScript>();
-		for (int h = 0; h < 9; h++) {
-			for (int v = 0; v < 6; v++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				SquareScript square = m_squares[v,h];
 				if (square.Ship != null && square.Ship.GetInstanceID() == ship.GetInstanceID()) {
 					list.Add(square);
@@ -505,7 +505,7 @@ public class BoardScript : MonoBehaviour {
 	
 	/* ******************* RETURN SQUARE ************************ */
 	public SquareScript GetSquareAt(int v, int h) {
-		if (v < 0 || v >= 6 || h < 0 || h >= 9) {
+		if (v < 0 || v >= Config.BoardVerticalSquares || h < 0 || h >= Config.BoardHorizontalSquares) {
 			return null;
 		}
 		
@@ -558,8 +558,8 @@ public class BoardScript : MonoBehaviour {
 	private void BuildSquares () {
 		Transform squaresContainer = this.transform.Find("Squares");
 		
-		for (int h = 0; h < 9; h++) {
-			for (int v = 0; v < 6; v++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				float x = m_left + h * 7.0f + 3.5f;
 				float z = m_top + v * 7.0f + 3.5f;
 				GameObject squareObj = GameObjectCenter.CreateSquare(new Vector3(x, 0, z));
@@ -622,8 +622,8 @@ public class BoardScript : MonoBehaviour {
 	}
 	
 	public void RemoveAllBonus() {
-		for (int h = 0; h < 9; h++) {
-			for (int v = 0; v < 6; v++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				BonusCatcherScript catcher = m_squares[v, h].GetComponent<BonusCatcherScript>();
 				if (catcher != null) {
 					DestroyImmediate(catcher);
@@ -655,8 +655,8 @@ public class BoardScript : MonoBehaviour {
 	
 	public void StopManualDeploy() {
 		if (m_isManualDeploying) {
-			for (int h = 0; h < 9; h++) {
-				for (int v = 0; v < 6; v++) {
+			for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+				for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 					SquareScript squareScript = (SquareScript) m_squares[v,h].GetComponent("SquareScript");
 					squareScript.HideAim();
 				}
@@ -909,8 +909,8 @@ public class BoardScript : MonoBehaviour {
 	
 	public void MarkSquaresToManualDeploy () {
 		int instanceId = (m_currentDeployingShip == null) ? -1 : m_currentDeployingShip.GetInstanceID();
-		for (int h = 0; h < 9; h++) {
-			for (int v = 0; v < 6; v++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				SquareScript squareScript = (SquareScript) m_squares[v,h].GetComponent("SquareScript");
 				if (squareScript.Ship != null && m_currentDeployingShip != null && squareScript.Ship.GetInstanceID() == instanceId) {
 					Material material = DeployingShipSquareMaterial;
@@ -925,8 +925,8 @@ public class BoardScript : MonoBehaviour {
 	
 	public void LockSquaresBelowShips (bool force) {
 		if (force || m_isManualDeploying) {
-			for (int h = 0; h < 9; h++) {
-				for (int v = 0; v < 6; v++) {
+			for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+				for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 					GameObject shipObj = null;
 					SquareScript squareScript = m_squares[v,h];
 					RaycastHit[] hits = Physics.RaycastAll(squareScript.transform.position + new Vector3(0, -5, 0), Vector3.up);
@@ -948,8 +948,8 @@ public class BoardScript : MonoBehaviour {
 				}
 			}
 			
-			for (int h = 0; h < 9; h++) {
-				for (int v = 0; v < 6; v++) {
+			for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+				for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 					SquareScript squareScript = m_squares[v,h];
 					GameObject shipObj = squareScript.Ship;
 					if (squareScript.IsHit && shipObj != null) {
@@ -997,8 +997,8 @@ public class BoardScript : MonoBehaviour {
 		SquareScript square = null;
 		while (square == null) {
 			if (RandomHelper.NextBool()) {
-				v = UnityEngine.Random.Range((squares - 1), 6);
-				h = UnityEngine.Random.Range(0, 9);
+				v = UnityEngine.Random.Range((squares - 1), Config.BoardVerticalSquares);
+				h = UnityEngine.Random.Range(0, Config.BoardHorizontalSquares);
 				if (AreVerticalSquaresFree(ref v, h, squares, ship)) {
 					MarkVerticalSquares(v, h, squares, ship, false);
 					square = m_squares[v, h];
@@ -1006,8 +1006,8 @@ public class BoardScript : MonoBehaviour {
 				}
 			}
 			else {
-				v = UnityEngine.Random.Range(0, 6);
-				h = UnityEngine.Random.Range((squares - 1), 9);
+				v = UnityEngine.Random.Range(0, Config.BoardVerticalSquares);
+				h = UnityEngine.Random.Range((squares - 1), Config.BoardHorizontalSquares);
 				if (AreHorizontalSquaresFree(v, ref h, squares, ship)) {
 					MarkHorizontalSquares(v, h, squares, ship, false);
 					square = m_squares[v,h];
@@ -1165,9 +1165,9 @@ public class BoardScript : MonoBehaviour {
 	public bool HasContiguousFreeSquares(int contiguousSquares) {
 		int count;
 		
-		for (int h = 0; h < 9; h++) {
+		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
 			count = 0;
-			for (int v = 0; v < 6; v++) {
+			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				SquareScript square = m_squares[v, h];
 				if (square.Ship == null && !square.IsHit) {
 					count++;
@@ -1182,9 +1182,9 @@ public class BoardScript : MonoBehaviour {
 			}
 		}
 		
-		for (int v = 0; v < 6; v++) {
+		for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 			count = 0;
-			for (int h = 0; h < 9; h++) {
+			for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
 				SquareScript square = m_squares[v, h];
 				if (square.Ship == null && !square.IsHit) {
 					count++;
