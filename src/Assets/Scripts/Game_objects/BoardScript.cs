@@ -560,9 +560,9 @@ public class BoardScript : MonoBehaviour {
 		
 		for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
 			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
-				float x = m_left + h * 7.0f + 3.5f;
-				float z = m_top + v * 7.0f + 3.5f;
-				GameObject squareObj = GameObjectCenter.CreateSquare(new Vector3(x, 0, z));
+				float x = m_left + h * Config.SquareWidth + 3.5f;
+				float z = m_top + v * Config.SquareHeight + 3.5f;
+				GameObject squareObj = GameObjectCenter.CreateSquare(new Vector3(x, Config.SquareY, z));
 				squareObj.transform.parent = squaresContainer;
 				SquareScript squareScript = (SquareScript) squareObj.GetComponent("SquareScript");
 				squareScript.BoardVerticalIndex = v;
@@ -602,7 +602,7 @@ public class BoardScript : MonoBehaviour {
 	private void DeployBonus() {
 		IList<SquareScript> squares = GetSquaresFree();
 		
-		for (int i = 0; i < 18; i++) {
+		for (int i = 0; i < Config.BonusPerBoard; i++) {
 			int sortedNumber = UnityEngine.Random.Range(0, squares.Count);
 			SquareScript square = squares[sortedNumber];
 			squares.RemoveAt(sortedNumber);
