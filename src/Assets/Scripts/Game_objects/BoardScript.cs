@@ -821,8 +821,7 @@ public class BoardScript : MonoBehaviour {
 	// Update is called once per frame
 	void LateUpdate() {
 		if (m_isManualDeploying) {
-			Vector3 mousePos = Input.mousePosition;
-			Ray ray = Camera.main.ScreenPointToRay(mousePos);
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if (SHInput.GetMouseButton(0)) {
 				RaycastHit[] hits = Physics.RaycastAll(ray);
 				if (m_currentDeployingShip == null) {
@@ -913,8 +912,7 @@ public class BoardScript : MonoBehaviour {
 			for (int v = 0; v < Config.BoardVerticalSquares; v++) {
 				SquareScript squareScript = (SquareScript) m_squares[v,h].GetComponent("SquareScript");
 				if (squareScript.Ship != null && m_currentDeployingShip != null && squareScript.Ship.GetInstanceID() == instanceId) {
-					Material material = DeployingShipSquareMaterial;
-					m_squares[v, h].renderer.sharedMaterial = material;
+					m_squares[v, h].renderer.sharedMaterial = DeployingShipSquareMaterial;
 				}
 				else {
 					squareScript.HideAim();
