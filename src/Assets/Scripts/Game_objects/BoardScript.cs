@@ -603,9 +603,9 @@ public class BoardScript : MonoBehaviour {
 		IList<SquareScript> squares = GetSquaresFree();
 		
 		for (int i = 0; i < Config.BonusPerBoard; i++) {
-			int sortedNumber = UnityEngine.Random.Range(0, squares.Count);
-			SquareScript square = squares[sortedNumber];
-			squares.RemoveAt(sortedNumber);
+			int randomIndex = UnityEngine.Random.Range(0, squares.Count);
+			SquareScript square = squares[randomIndex];
+			squares.RemoveAt(randomIndex);
 			AddBonus(square.gameObject);
 		}
 		
