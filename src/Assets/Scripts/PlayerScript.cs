@@ -27,7 +27,7 @@ public class PlayerScript : MonoBehaviour
 
     private bool m_hasShipSankInThisTurn;
 
-    private bool m_hasSendOnGameOver;
+    private bool m_hasSentOnGameOver;
 
     public GUISkin Skin;
 
@@ -102,9 +102,9 @@ public class PlayerScript : MonoBehaviour
     {
         get
         {
-            int count1 = BoardScript.PlayerBoardScript.GetRemainingHitsOfRealShips();
-            int count2 = BoardScript.EnemyBoardScript.GetRemainingHitsOfRealShips();
-            return count1 == 0 || count2 == 0;
+            int playerRemainingHits = BoardScript.PlayerBoardScript.GetRemainingHitsOfRealShips();
+            int enemyRemainingHits = BoardScript.EnemyBoardScript.GetRemainingHitsOfRealShips();
+            return playerRemainingHits == 0 || enemyRemainingHits == 0;
         }
     }
 
@@ -253,9 +253,9 @@ public class PlayerScript : MonoBehaviour
         m_hasShipSankInThisTurn = true;
 		if (this.IsGameOver)
 		{			
-            if (!m_hasSendOnGameOver)
+            if (!m_hasSentOnGameOver)
             {
-                m_hasSendOnGameOver = true;
+                m_hasSentOnGameOver = true;
                 bool isPlayerWinner = BoardScript.PlayerBoardScript.GetRemainingHitsOfRealShips() > 0;
     			Messenger.Send("OnGameOver", isPlayerWinner);
                 m_updateStrategy = new EmptyPlayerUpdateStrategy();
@@ -324,7 +324,7 @@ public class PlayerScript : MonoBehaviour
         BoardScript playerBoard = BoardScript.PlayerBoardScript;
         IList<GameObject> myShips = playerBoard.Ships;
 
-        string[] shipsPosition = new string[myShips.Count];
+        string[] shipsPositions = new string[myShips.Count];
         string[] shipsRotations = new string[myShips.Count];
 
         for (int i = 0; i < myShips.Count; i++)
@@ -333,7 +333,7 @@ public class PlayerScript : MonoBehaviour
             Vector3 position = ship.transform.position;
             Quaternion rotation = ship.transform.rotation;
 
-            shipsPosition[i] = Vector3Helper.Serialize(position);
+            shipsPositions[i] = Vector3Helper.Serialize(position);
             shipsRotations[i] = QuaternionHelper.Serialize(rotation);
         }
 
@@ -352,7 +352,7 @@ public class PlayerScript : MonoBehaviour
         }
 
         // Enviar as mensagens:
-        MessagesSwitchScript.UpdateEnemyBoard(this.networkView, string.Join("|", shipsPosition), string.Join("|", shipsRotations), string.Join("|", bonusCatchers.ToArray()));
+        MessagesSwitchScript.UpdateEnemyBoard(this.networkView, string.Join("|", shipsPositions), string.Join("|", shipsRotations), string.Join("|", bonusCatchers.ToArray()));
 
     }
 
