@@ -339,9 +339,9 @@ public class PlayerScript : MonoBehaviour
 
         SquareScript[,] squares = playerBoard.Squares;
         List<string> bonusCatchers = new List<string>();
-        for (int y = 0; y < 9; y++)
+        for (int y = 0; y < Config.BoardHorizontalSquares; y++)
         {    
-            for (int x = 0; x < 6; x++)
+            for (int x = 0; x < Config.BoardVerticalSquares; x++)
             {
                 BonusCatcherScript bonusCatcher = squares[x, y].GetComponent<BonusCatcherScript>();
                 if (bonusCatcher != null)
