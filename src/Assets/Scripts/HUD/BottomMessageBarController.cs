@@ -12,7 +12,7 @@ public class BottomMessageBarController : MonoBehaviour
 	/// <summary>
 	/// As mensage a serem mostradas
 	/// </summary>
-	private Queue<string> m_messagsQueue = new Queue<string>();
+	private Queue<string> m_messagesQueue = new Queue<string>();
 
 	/// <summary>
 	/// Contador de mais vezes que o inimigo reposicionou a armada
@@ -86,10 +86,10 @@ public class BottomMessageBarController : MonoBehaviour
 	
 	void LateUpdate ()
 	{
-		if (PlayerScript.Instance.IsReady && this.m_canDequeueMessage && this.m_messagsQueue.Count > 0)
+		if (PlayerScript.Instance.IsReady && this.m_canDequeueMessage && this.m_messagesQueue.Count > 0)
 		{
 			this.m_canDequeueMessage = false;
-			this.MessageHolder.Text = this.m_messagsQueue.Dequeue();
+			this.MessageHolder.Text = this.m_messagesQueue.Dequeue();
 			AnimatePosition.Do(this.MessageHolder.gameObject, EZAnimation.ANIM_MODE.FromTo, new  Vector3(0, -10, 0), this.m_messageHolderOriginalPosition, EZAnimation.sinusInOut, this.MessageShowTransitionDuration, 0, null, delegate(EZAnimation a)
 			{
 				AnimatePosition.Do(this.MessageHolder.gameObject, 
@@ -104,7 +104,7 @@ public class BottomMessageBarController : MonoBehaviour
 					{
 	                   	this.m_canDequeueMessage = true;
 
-						if (this.m_messagsQueue.Count > 0)
+						if (this.m_messagesQueue.Count > 0)
 						{
 							this.ShowMessage(null);
 						}
@@ -123,7 +123,7 @@ public class BottomMessageBarController : MonoBehaviour
 	private void OnCombatStart()
 	{
 		// Apagar as mensagens ao começar novo combate
-		this.m_messagsQueue.Clear();
+		this.m_messagesQueue.Clear();
 	}
 
 	/// <summary>
@@ -144,7 +144,7 @@ public class BottomMessageBarController : MonoBehaviour
 	{
 		string shipName = ShipScript.GetModelName(ship);
 		string text = string.Format(PlayerScript.Instance.IsMyTurn ? Globalization.GetRandomYouSankShip(ship) : Globalization.Texts.EnemySankShip, shipName);
-		this.m_messagsQueue.Clear();
+		this.m_messagesQueue.Clear();
 		this.ShowMessage(text);
 	}
 
@@ -241,7 +241,7 @@ public class BottomMessageBarController : MonoBehaviour
 	{
 	    if (message != null)
 	    {
-	        this.m_messagsQueue.Enqueue(message);
+	        this.m_messagesQueue.Enqueue(message);
 	    }
 	}
 
