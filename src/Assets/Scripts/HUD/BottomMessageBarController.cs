@@ -63,11 +63,9 @@ public class BottomMessageBarController : MonoBehaviour
 		// Registra no manager de achievements. 
 		SGN.AchievementManager.AchievementUpdated += (sender, e) =>
 			{
-					var achievement = e.Achievement;
-				if (achievement.Percent == 100)
+				if (e.Achievement.Percent == 100)
 				{
-					string message = string.Format(Globalization.Texts.AchievementUnlocked, e.Achievement.Name);
-					this.ShowMessage(message);
+					this.ShowMessage(string.Format(Globalization.Texts.AchievementUnlocked, e.Achievement.Name));
 				}
 			};
 
@@ -132,8 +130,7 @@ public class BottomMessageBarController : MonoBehaviour
 	/// <param name="ship">O navio acertado</param>
 	private void OnShipHit(GameObject ship)
 	{
-		var msg = PlayerScript.Instance.IsMyTurn ? Globalization.GetRandomYouHitSomething() : string.Format(Globalization.Texts.EnemyHitShip, ShipScript.GetModelName(ship));
-		this.ShowMessage(msg);
+		this.ShowMessage(PlayerScript.Instance.IsMyTurn ? Globalization.GetRandomYouHitSomething() : string.Format(Globalization.Texts.EnemyHitShip, ShipScript.GetModelName(ship)));
 	}
 
 	/// <summary>
@@ -153,8 +150,7 @@ public class BottomMessageBarController : MonoBehaviour
 	/// </summary>
 	private void OnForceFieldHit()
 	{
-		var msg = PlayerScript.Instance.IsMyTurn ? Globalization.Texts.YouHitForceField : Globalization.Texts.EnemyHitForceField;
-		this.ShowMessage(msg);
+		this.ShowMessage(PlayerScript.Instance.IsMyTurn ? Globalization.Texts.YouHitForceField : Globalization.Texts.EnemyHitForceField);
 	}
 
 	/// <summary>
