@@ -18,7 +18,7 @@ public class HelpInGameScript : MonoBehaviour
 
     void ShowHelpBubble(HelpBubble helpBubble)
     {
-        if (!HasBubbleAlreadyShow(helpBubble))
+        if (!HasBubbleAlreadyShown(helpBubble))
         {
             switch (helpBubble)
             {
@@ -82,7 +82,7 @@ public class HelpInGameScript : MonoBehaviour
 
     IEnumerator DelayShowHelpBubble(HelpBubble helpBubble)
     {
-        if (HasBubbleAlreadyShow(helpBubble))
+        if (HasBubbleAlreadyShown(helpBubble))
         {
             yield break;
         }
@@ -198,7 +198,7 @@ public class HelpInGameScript : MonoBehaviour
         PlayerPrefs.SetInt(helpBubble.ToString(), 1);
     }
 
-    bool HasBubbleAlreadyShow(HelpBubble helpBubble)
+    bool HasBubbleAlreadyShown(HelpBubble helpBubble)
     {
         return PlayerPrefs.GetInt(helpBubble.ToString(), 0) == 1;
     }
