@@ -39,18 +39,18 @@ public class EnergyBarController : MonoBehaviour
 
     void UpdateBars() {
 
-        bool arePlayerAsDefaultBoardSide = MultiplayerHelper.IsPlayerInDefaultBoardSide();
+        bool isPlayerInDefaultBoardSide = MultiplayerHelper.IsPlayerInDefaultBoardSide();
 
         UpdateBar(
             this.PlayerEnergyBar,
             BoardScript.PlayerBoardScript,
-            arePlayerAsDefaultBoardSide
+            isPlayerInDefaultBoardSide
         );
 
         UpdateBar(
             this.EnemyEnergyBar,
             BoardScript.EnemyBoardScript,
-            !arePlayerAsDefaultBoardSide
+            !isPlayerInDefaultBoardSide
         );
     }
 
