@@ -99,8 +99,8 @@ public class DebugBarScript : MonoBehaviour {
 
     void ShowHideBonus(SquareScript[,] squares) {
 
-        for (int l = 0; l < 9; l++) {
-            for (int c = 0; c < 6; c++) {
+        for (int l = 0; l < Config.BoardHorizontalSquares; l++) {
+            for (int c = 0; c < Config.BoardVerticalSquares; c++) {
                 
                 SquareScript square = squares[c, l];
                 BonusCatcherScript bonusCatcher = square.GetComponent<BonusCatcherScript>();
