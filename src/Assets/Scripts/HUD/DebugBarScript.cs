@@ -99,10 +99,10 @@ public class DebugBarScript : MonoBehaviour {
 
     void ShowHideBonus(SquareScript[,] squares) {
 
-        for (int l = 0; l < Config.BoardHorizontalSquares; l++) {
-            for (int c = 0; c < Config.BoardVerticalSquares; c++) {
+        for (int h = 0; h < Config.BoardHorizontalSquares; h++) {
+            for (int v = 0; v < Config.BoardVerticalSquares; v++) {
                 
-                SquareScript square = squares[c, l];
+                SquareScript square = squares[v, h];
                 BonusCatcherScript bonusCatcher = square.GetComponent<BonusCatcherScript>();
 
                 if (bonusCatcher != null) {
