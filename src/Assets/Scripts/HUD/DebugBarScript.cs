@@ -127,12 +127,11 @@ public class DebugBarScript : MonoBehaviour {
             (AchievementBaseScript[])FindSceneObjectsOfType(typeof(AchievementBaseScript));
 
         foreach (AchievementBaseScript achievement in achievements) {
-            string message = string.Format(
+            SHLog.Debug(string.Format(
                 "{0}: {1}" ,
                 achievement.GetType().Name,
                 achievement.Locked ? "locked" : "unlocked"
-            );
-            SHLog.Debug(message);
+            ));
         }
     }
 
