@@ -149,7 +149,7 @@ public class NPCHardAI : INonPlayerCharacterAI
 				}
 		}
 
-		protected virtual void UseMultiFireBonus (MultiFireBonus nultiFireBonus, NPCInputInfo input)
+		protected virtual void UseMultiFireBonus (MultiFireBonus multiFireBonus, NPCInputInfo input)
 		{
 				if (m_playerBoardScript.CountShipsNotSank () == 1 && m_playerBoardScript.HasSmoke ()) {
 						Fire (input);

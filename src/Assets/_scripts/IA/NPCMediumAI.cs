@@ -41,9 +41,9 @@ public class NPCMediumAI : NPCHardAI
 				base.UseRadarBonus (mineBonus, input);
 		}
 
-		protected override void UseMultiFireBonus (MultiFireBonus nultiFireBonus, NPCInputInfo input)
+		protected override void UseMultiFireBonus (MultiFireBonus multiFireBonus, NPCInputInfo input)
 		{
-				base.UseMultiFireBonus (nultiFireBonus, input);
+				base.UseMultiFireBonus (multiFireBonus, input);
 		}
 
 		protected override void UserGhostShipBonus (GhostShipBonus bonus, NPCInputInfo input)

@@ -40,7 +40,7 @@ public class NPCEasyAI : NPCHardAI
 		Fire (input);
 	}
 
-	protected override void UseMultiFireBonus (MultiFireBonus nultiFireBonus, NPCInputInfo input)
+	protected override void UseMultiFireBonus (MultiFireBonus multiFireBonus, NPCInputInfo input)
 	{
 		BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
 	}
