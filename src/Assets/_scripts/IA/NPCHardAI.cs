@@ -158,12 +158,12 @@ public class NPCHardAI : INonPlayerCharacterAI
 				}
 		}
 
-		protected virtual void UseRadarBonus (RadarBonus mineBonus, NPCInputInfo input)
+		protected virtual void UseRadarBonus (RadarBonus radarBonus, NPCInputInfo input)
 		{
 				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
 
 				var bestSquare = GetBestSquareToFire ();
-				var countSquaresAround = mineBonus.CountShipsAround (bestSquare.Script);
+				var countSquaresAround = radarBonus.CountShipsAround (bestSquare.Script);
 
 				var squaresAround = m_playerBoardScript.GetSquaresAround (bestSquare.Script);
 				if (countSquaresAround == 0) {

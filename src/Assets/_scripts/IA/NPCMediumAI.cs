@@ -20,7 +20,7 @@ public class NPCMediumAI : NPCHardAI
 				return orderedSquares [UnityEngine.Random.Range (0, range)];
 		}
 
-		protected override void UseDoubleDamageBonus (IBonus mineBonus, NPCInputInfo input)
+		protected override void UseDoubleDamageBonus (IBonus bonus, NPCInputInfo input)
 		{
 				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
 				Fire (input);
@@ -36,9 +36,9 @@ public class NPCMediumAI : NPCHardAI
 				Fire (input);
 		}
 
-		protected override void UseRadarBonus (RadarBonus mineBonus, NPCInputInfo input)
+		protected override void UseRadarBonus (RadarBonus radarBonus, NPCInputInfo input)
 		{
-				base.UseRadarBonus (mineBonus, input);
+				base.UseRadarBonus (radarBonus, input);
 		}
 
 		protected override void UseMultiFireBonus (MultiFireBonus multiFireBonus, NPCInputInfo input)

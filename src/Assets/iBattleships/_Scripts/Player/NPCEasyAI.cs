@@ -18,7 +18,7 @@ public class NPCEasyAI : NPCHardAI
 		return squaresOrderedByDistanceAndProa [Random.Range (0, System.Convert.ToInt32(squaresOrderedByDistanceAndProa.Count / 8))];
 	}
 	
-	protected override void UseDoubleDamageBonus (IBonus mineBonus, NPCInputInfo input)
+	protected override void UseDoubleDamageBonus (IBonus bonus, NPCInputInfo input)
 	{
 		BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
 		Fire (input);
@@ -34,7 +34,7 @@ public class NPCEasyAI : NPCHardAI
 		Fire (input);
 	}
 	
-	protected override void UseRadarBonus (RadarBonus mineBonus, NPCInputInfo input)
+	protected override void UseRadarBonus (RadarBonus radarBonus, NPCInputInfo input)
 	{
 		BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
 		Fire (input);
