@@ -163,13 +163,13 @@ public class NPCHardAI : INonPlayerCharacterAI
 				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
 
 				var bestSquare = GetBestSquareToFire ();
-				var countSquaresAround = radarBonus.CountShipsAround (bestSquare.Script);
+				var shipsAroundCount = radarBonus.CountShipsAround (bestSquare.Script);
 
 				var squaresAround = m_playerBoardScript.GetSquaresAround (bestSquare.Script);
-				if (countSquaresAround == 0) {
+				if (shipsAroundCount == 0) {
 						SetScores (squaresAround, -1);
 				} else {
-						SetShipsProbability (squaresAround, countSquaresAround);
+						SetShipsProbability (squaresAround, shipsAroundCount);
 				}
 
 				Fire (input);
