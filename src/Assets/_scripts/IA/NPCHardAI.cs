@@ -190,9 +190,9 @@ public class NPCHardAI : INonPlayerCharacterAI
 				IList<SquareScript> squarePossibilities = null;
 				if (BonusBarController.PlayerBonusBarController.CurrentBonus is TeleguidedBonus) {
 						var teleguidedBonus = BonusBarController.PlayerBonusBarController.CurrentBonus as TeleguidedBonus;
-						var squareBestNearestShipPosition = teleguidedBonus.GetNearestShipSquareToFire (BoardScript.PlayerBoard, BoardScript.EnemyBoardScript);
+						var nearestShipSquare = teleguidedBonus.GetNearestShipSquareToFire (BoardScript.PlayerBoard, BoardScript.EnemyBoardScript);
 						squarePossibilities = new List<SquareScript> ();
-						squarePossibilities.Add (squareBestNearestShipPosition);
+						squarePossibilities.Add (nearestShipSquare);
 				} else {
 						if (board.HasSmoke ()) {
 								if (board.CountShipsNotSank() == 1) {
