@@ -139,8 +139,8 @@ public class NPCHardAI : INonPlayerCharacterAI
 						m_teleguidedUsed = false;
 
 						var lastSquareHit = input.LastSquareFiredScript;
-						for (var hi = lastSquareHit.BoardHorizontalIndex + 1; hi < 9; hi++) {
-								for (var lv = 0; lv < 6; lv++) {
+						for (var hi = lastSquareHit.BoardHorizontalIndex + 1; hi < Config.BoardHorizontalSquares; hi++) {
+								for (var lv = 0; lv < Config.BoardVerticalSquares; lv++) {
 										var squareScript = m_playerBoardScript.GetSquareAt (lv, hi);
 										var info = GetInfo (squareScript);
 										info.Score = WorstScore;
