@@ -139,9 +139,9 @@ public class NPCHardAI : INonPlayerCharacterAI
 						m_teleguidedUsed = false;
 
 						var lastSquareHit = input.LastSquareFiredScript;
-						for (var hi = lastSquareHit.BoardHorizontalIndex + 1; hi < Config.BoardHorizontalSquares; hi++) {
-								for (var lv = 0; lv < Config.BoardVerticalSquares; lv++) {
-										var squareScript = m_playerBoardScript.GetSquareAt (lv, hi);
+						for (var h = lastSquareHit.BoardHorizontalIndex + 1; h < Config.BoardHorizontalSquares; h++) {
+								for (var v = 0; v < Config.BoardVerticalSquares; v++) {
+										var squareScript = m_playerBoardScript.GetSquareAt (v, h);
 										var info = GetInfo (squareScript);
 										info.Score = WorstScore;
 								}
