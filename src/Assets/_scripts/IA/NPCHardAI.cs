@@ -58,8 +58,7 @@ public class NPCHardAI : INonPlayerCharacterAI
 
 				CalcSquaresScore ();
 
-				var bonusBarController = BonusBarController.EnemyBonusBarController;
-				var currentBonus = bonusBarController.CurrentBonus;
+				var currentBonus = BonusBarController.EnemyBonusBarController.CurrentBonus;
 				if (currentBonus == null) {
 						Fire (input);
 				} else if (currentBonus is TeleguidedBonus) {
