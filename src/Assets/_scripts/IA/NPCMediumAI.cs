@@ -16,7 +16,7 @@ public class NPCMediumAI : NPCHardAI
 		protected override SquareAIInfo GetBestSquareToFire ()
 		{
 				var orderedSquares = GetSquaresOrdered ();
-				var range = System.Convert.ToInt32 (orderedSquares.Count / 12);
+				var range = orderedSquares.Count / 12;
 				return orderedSquares [UnityEngine.Random.Range (0, range)];
 		}
 
