@@ -30,8 +30,7 @@ public class NPCMediumAI : NPCHardAI
 		{
 				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
 
-				var board = BoardScript.EnemyBoardScript;
-				var squarePossibilities = board.GetSquaresNotHit ();
+				var squarePossibilities = BoardScript.EnemyBoardScript.GetSquaresNotHit ();
 				ForceFieldBonus.CreateForceField (squarePossibilities [UnityEngine.Random.Range (0, squarePossibilities.Count)]);
 				Fire (input);
 		}
