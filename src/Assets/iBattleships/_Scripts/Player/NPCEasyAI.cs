@@ -15,7 +15,7 @@ public class NPCEasyAI : NPCHardAI
 		List<SquareAIInfo> squaresOrderedByDistanceAndProa	= GetSquaresOrdered ();
 		
 		//Create a base of 12.5% of total squares of board and pick just this base to fire
-		return squaresOrderedByDistanceAndProa [Random.Range (0, System.Convert.ToInt32(squaresOrderedByDistanceAndProa.Count / 8))];
+		return squaresOrderedByDistanceAndProa [Random.Range (0, squaresOrderedByDistanceAndProa.Count / 8)];
 	}
 	
 	protected override void UseDoubleDamageBonus (IBonus bonus, NPCInputInfo input)
