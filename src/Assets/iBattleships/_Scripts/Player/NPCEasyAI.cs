@@ -12,10 +12,10 @@ public class NPCEasyAI : NPCHardAI
 
 	protected override SquareAIInfo GetBestSquareToFire ()
 	{
-		List<SquareAIInfo> squaresOrderedByDistanceAndProa	= GetSquaresOrdered ();
+		List<SquareAIInfo> orderedSquares	= GetSquaresOrdered ();
 		
 		//Create a base of 12.5% of total squares of board and pick just this base to fire
-		return squaresOrderedByDistanceAndProa [Random.Range (0, squaresOrderedByDistanceAndProa.Count / 8)];
+		return orderedSquares [Random.Range (0, orderedSquares.Count / 8)];
 	}
 	
 	protected override void UseDoubleDamageBonus (IBonus bonus, NPCInputInfo input)
