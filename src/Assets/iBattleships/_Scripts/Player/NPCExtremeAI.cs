@@ -11,14 +11,14 @@ public class NPCExtremeAI : NPCHardAI
 		if (info.Script.Ship == null && RandomHelper.NextBool ()) {
 			BoardScript board					= BoardScript.PlayerBoardScript;
 
-			IList<SquareScript> squaresFree		= board.GetSquaresNotFreeAndNotHitAroundInSquarely (info.Script);
+			IList<SquareScript> squaresNotFreeAndNotHit		= board.GetSquaresNotFreeAndNotHitAroundInSquarely (info.Script);
 
-			if (squaresFree.Count == 0) {
-				squaresFree						= board.GetSquaresNotFreeAndNotHit ();
+			if (squaresNotFreeAndNotHit.Count == 0) {
+				squaresNotFreeAndNotHit						= board.GetSquaresNotFreeAndNotHit ();
 			}
 
 			info		= new SquareAIInfo ();
-			info.Script	= squaresFree [Random.Range (0, squaresFree.Count)];
+			info.Script	= squaresNotFreeAndNotHit [Random.Range (0, squaresNotFreeAndNotHit.Count)];
 			info.Square	= info.Script.gameObject;
 		}
 
