@@ -7,10 +7,10 @@ public class CombatStartedPlayerUpdateStrategy : IPlayerUpdateStrategy
 		{
 		}
 
-		public void Update (PlayerScript playersScript)
+		public void Update (PlayerScript playerScript)
 		{
-				if (SHInput.GetMouseButton (0) && (playersScript.CanFire)) {
-						playersScript.HighlightSquareAim ();
+				if (SHInput.GetMouseButton (0) && (playerScript.CanFire)) {
+						playerScript.HighlightSquareAim ();
 				}
 		}
 }

@@ -5,7 +5,7 @@ public class EmptyPlayerUpdateStrategy : IPlayerUpdateStrategy
 		public EmptyPlayerUpdateStrategy ()
 		{}
 		
-		public void Update (PlayerScript playersScript)
+		public void Update (PlayerScript playerScript)
 		{
 
 		}
