@@ -100,7 +100,7 @@ public class NPCScript : MonoBehaviour
 		private IEnumerator DelayChangeTurn ()
 		{
 				m_hasHitSomethingInThisTurn = false;
-				//Time for outhers changeTurn
+				//Time for others changeTurn
 				yield return new WaitForSeconds (4);
 				if (!PlayerScript.Instance.IsGameOver) {
 						yield return new WaitForSeconds (1);
