@@ -6,13 +6,13 @@ public class PlayerInfo : MonoBehaviour
 {
 		public static string ID {
 				get{
-						if (string.IsNullOrEmpty (m_id) && SGN.Initialized &&!string.IsNullOrEmpty (SGN.PlayerManager.Player.ID)) {
-								m_id = SGN.PlayerManager.Player.ID;
+						if (string.IsNullOrEmpty (s_id) && SGN.Initialized &&!string.IsNullOrEmpty (SGN.PlayerManager.Player.ID)) {
+								s_id = SGN.PlayerManager.Player.ID;
 								SHLog.Debug ("Player ID changed!");
-								Messenger.Send ("OnPlayerIDChanged", m_id);
+								Messenger.Send ("OnPlayerIDChanged", s_id);
 						}
 
-						return m_id;
+						return s_id;
 				}
 		}
 		
@@ -97,10 +97,10 @@ public class PlayerInfo : MonoBehaviour
 				SGN.PlayerManager.LoggedIn += HandleSGNPlayerManagerLoggedIn;
 		}
 
-		private static string m_id = null;
+		private static string s_id = null;
 
 		private void HandleSGNPlayerManagerLoggedIn (object sender, PlayerLoggedInEventArgs e)
 		{
-				m_id = e.Player.ID;
+				s_id = e.Player.ID;
 		}
 }
