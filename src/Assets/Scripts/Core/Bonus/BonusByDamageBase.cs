@@ -62,11 +62,11 @@ public abstract class BonusByDamageBase : BonusBase
 				int count = m_damages > squaresHittable.Count ? squaresHittable.Count : m_damages;
 				for(var i = 0; i < count; i++)
 				{
-					var umaSquare = SquareScript.GetNearestFrom(square.gameObject, squaresHittable);
-					squaresHittable.Remove(umaSquare);
+					var nearestSquare = SquareScript.GetNearestFrom(square.gameObject, squaresHittable);
+					squaresHittable.Remove(nearestSquare);
 					
-					ShipScript.LastShipHitInThisTurn.SendMessage("Hit", umaSquare.transform.position);
-					umaSquare.SendMessage("MarkAsHit");
+					ShipScript.LastShipHitInThisTurn.SendMessage("Hit", nearestSquare.transform.position);
+					nearestSquare.SendMessage("MarkAsHit");
 				}
 			}
 		}
