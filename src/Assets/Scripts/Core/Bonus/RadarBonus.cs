@@ -40,7 +40,7 @@ public class RadarBonus : BonusBase
 		BonusBar.ShowInfoMessage(StringHelper.FormatSingularOrPlural(shipsAroundCount, Globalization.Texts.CountShip, Globalization.Texts.CountShips, shipsAroundCount));
 		m_squaresAround = BoardScript.EnemyBoardScript.GetSquaresAround(centerSquare);
 
-		StartCoroutine(HighlighShipsAround());
+		StartCoroutine(HighlightSquaresAround());
 		BoardScript.PlayerBoardScript.UnmarkSquare();
 	}
 	
@@ -59,7 +59,7 @@ public class RadarBonus : BonusBase
 		return BoardScript.PlayerBoardScript.GetShipsNotSankAround (centerSquare).Count;
 	}
 
-	private IEnumerator HighlighShipsAround()
+	private IEnumerator HighlightSquaresAround()
 	{
 		audio.PlayOneShot(SoundsHelper.RadarSound);
 		foreach(var s in m_squaresAround)
