@@ -79,16 +79,16 @@ public static class BonusFacade
 	{
 		SHLog.Debug("BonusFactory CollectBonusTypes initializing...");
 
-		Type[] effectiveAndNotEffectiveWhenNextHit = SHReflection.FindInterfaceImplementations(typeof(IBonus));
+		Type[] bonusImplementations = SHReflection.FindInterfaceImplementations(typeof(IBonus));
 		
 		s_bonusTypesCombatMaxInstances = new Dictionary<Type, int>();
 		
-		SHLog.Debug(effectiveAndNotEffectiveWhenNextHit.Length+" IBonus implementations found.");
+		SHLog.Debug(bonusImplementations.Length+" IBonus implementations found.");
 
 		List<Type> bonusTypes = new List<Type>();
 		List<Type> notLimitedBonusTypes = new List<Type>();
 		
-		foreach (Type bonusType in effectiveAndNotEffectiveWhenNextHit)
+		foreach (Type bonusType in bonusImplementations)
 		{
 			if (!bonusType.IsAbstract)
 			{
