@@ -60,24 +60,24 @@ public class MultiplayerMenuController : MenuControllerWithStrategyBase<IMultipl
 			PerformLoadMultiplayerViaGameCenter ();
 		}
 
-		IGameVersionCommunicationManager comunicationManager	= GameVersionProvider.CommunicationManager;
+		IGameVersionCommunicationManager communicationManager	= GameVersionProvider.CommunicationManager;
 
-		if (!comunicationManager.SupportsGlobalServer) {
+		if (!communicationManager.SupportsGlobalServer) {
 			GlobalServerButton.Hide (true);
 			GlobalServerInfoLabel.Hide (true);
 		}
 
-		if (!comunicationManager.SupportsGameCenter) {
+		if (!communicationManager.SupportsGameCenter) {
 			GameCenterButton.Hide (true);
 			GameCenterInfoLabel.Hide (true);
 		}
 
-		if (!comunicationManager.SupportsBluetooth) {
+		if (!communicationManager.SupportsBluetooth) {
 			BluetoothButton.Hide (true);
 			BluetoothInfoLabel.Hide (true);
 		}
 
-		if (!comunicationManager.SupportsLan) {
+		if (!communicationManager.SupportsLan) {
 			LanButton.Hide (true);
 			LanInfoLabel.Hide (true);
 		}
