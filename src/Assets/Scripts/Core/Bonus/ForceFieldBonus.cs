@@ -43,8 +43,7 @@ public class ForceFieldBonus : BonusBase
 		BoardScript.PlayerBoardScript.UnmarkSquare();
 		BonusBar.ShowInfoMessage(Globalization.Texts.ForceFieldActivated);
 
-		var ff = CreateForceField(square);
-		Messenger.Send("OnForceFieldDeployed", ff);
+		Messenger.Send("OnForceFieldDeployed", CreateForceField(square));
 
 		yield return new WaitForSeconds(2);
 		CameraScript.Instance.ShowEnemyBoard();
