@@ -53,8 +53,8 @@ public abstract class AchievementBaseScript : MonoBehaviour
     {
         if (!this.Locked)
         {
-            var mesage = string.Format("The achievement '{0}' is already unlocked. The script will be destroyed.", GetType().Name);
-            SHLog.Debug(mesage);
+            var message = string.Format("The achievement '{0}' is already unlocked. The script will be destroyed.", GetType().Name);
+            SHLog.Debug(message);
             DestroyImmediate(this);
         }
     }
