@@ -64,13 +64,11 @@ public static class GameObjectCenter {
 	}
 
 	public static GameObject CreateShipExplosion (Vector3 position) {
-		GameObject go = (GameObject)GameObject.Instantiate(s_shipExplosionPrefab, position, Quaternion.identity);
-		return go;
+		return (GameObject)GameObject.Instantiate(s_shipExplosionPrefab, position, Quaternion.identity);
 	}
 
 	public static GameObject CreateShipSmoke (Vector3 position) {
-		GameObject go = (GameObject)GameObject.Instantiate(s_shipSmokePrefab, position, Quaternion.identity);
-		return go;
+		return (GameObject)GameObject.Instantiate(s_shipSmokePrefab, position, Quaternion.identity);
 	}
 
 	public static GameObject CreateSquare (Vector3 position) {
