@@ -31,9 +31,9 @@ public sealed class MissileScript : MonoBehaviour{
 	}
 
 	void FixedUpdate(){
-		Vector3 goalposition = GetGoalPosition();
+		Vector3 goalPosition = GetGoalPosition();
 		float lerpTime = Time.fixedDeltaTime * 4;
-		m_transform.position = Vector3.Lerp(m_transform.position, goalposition, lerpTime);
+		m_transform.position = Vector3.Lerp(m_transform.position, goalPosition, lerpTime);
 		m_projectile.transform.localScale = Vector3.Lerp(m_projectile.transform.localScale, m_toScale, lerpTime);
 	}
 
