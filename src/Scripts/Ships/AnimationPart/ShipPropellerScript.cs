@@ -28,13 +28,13 @@ public class ShipPropellerScript : MonoBehaviour {
     }
 
     private void AnimatePropeller () {
-        Transform transformProper = this.transform.FindChild("Proper");
+        Transform transformPropeller = this.transform.FindChild("Proper");
 
-        if (transformProper == null) {
+        if (transformPropeller == null) {
             return;
         }
 
-        iTweenHelper.RotateBy(transformProper.gameObject,
+        iTweenHelper.RotateBy(transformPropeller.gameObject,
             new object[] {
             "islocal", true,
             "z", 1.0F,
@@ -44,7 +44,7 @@ public class ShipPropellerScript : MonoBehaviour {
             });
 
         if (PlayerScript.Instance != null && PlayerScript.Instance.IsMyTurn) {
-            iTween.Pause(transformProper.gameObject);
+            iTween.Pause(transformPropeller.gameObject);
         }
     }
 
