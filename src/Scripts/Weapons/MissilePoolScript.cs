@@ -6,8 +6,7 @@ public class MissilePoolScript : PoolScript {
 
     public static void Fire(Vector3 from, Vector3 target, bool withTrail) {
         GameObject go = PoolsManager.GetGameObject("Missile");
-        MissileScript ms = go.GetComponent<MissileScript>();
-        ms.Fire(from, target, withTrail);
+        go.GetComponent<MissileScript>().Fire(from, target, withTrail);
     }
 
     public static void Fire(Vector3 from, Vector3 target) {
