@@ -21,18 +21,18 @@ public class AndroidGameVersionFactoryTest : TestScript
 
 	public TestMethodState Validate_CommunicationManager(TestMethodState testMethod)
 	{
-		var comminucationManager = m_factory.CreateCommunicationManager();
-		Assert.That(comminucationManager, Is.TypeOf(typeof(AndroidGameVersionCommunicationManager)));
+		var communicationManager = m_factory.CreateCommunicationManager();
+		Assert.That(communicationManager, Is.TypeOf(typeof(AndroidGameVersionCommunicationManager)));
 		Assert.Throws(typeof(NotImplementedException), () => {
-			comminucationManager.CreateBluetoothCommunicationFactory();
+			communicationManager.CreateBluetoothCommunicationFactory();
 		});
 
 		Assert.Throws(typeof(NotImplementedException), () => {
-			comminucationManager.CreateGameCenterCommunicationFactory();
+			communicationManager.CreateGameCenterCommunicationFactory();
 		});
 
-		Assert.IsFalse(comminucationManager.SupportsBluetooth);
-		Assert.IsFalse(comminucationManager.SupportsGameCenter);
+		Assert.IsFalse(communicationManager.SupportsBluetooth);
+		Assert.IsFalse(communicationManager.SupportsGameCenter);
 
 
 		return testMethod.Complete ();
