@@ -11,7 +11,7 @@ public class ShipScriptTest : TestScript {
 		m_submarine = New("Submarine");
 	}
 	
-	public TestMethodState Validate_boucing(TestMethodState testMethod) {
+	public TestMethodState Validate_bouncing(TestMethodState testMethod) {
 		if (testMethod.timesCalled == 0) {
 			Assert.AreEqual(Quaternion.identity, m_submarine.transform.rotation);
 
