@@ -47,16 +47,16 @@ public class MainMenuAndroidVersionTest : TestScript
 
 	public TestMethodState When_not_supports_leaderboards_not_shows_World_Ranking_button(TestMethodState testMethod)
 	{
-		var multiplayer = GameObject.Find("Menu System/ScorePanel/WorldRanking");
-		var button = multiplayer.GetComponent<UIButton>();
+		var worldRanking = GameObject.Find("Menu System/ScorePanel/WorldRanking");
+		var button = worldRanking.GetComponent<UIButton>();
 		Assert.IsTrue(button.IsHidden(), "World Ranking button should be hidden when leaderboards are not supported.");
 		return testMethod.Complete();
 	}
 
 	public TestMethodState When_not_supports_achievements_not_shows_Achievements_button(TestMethodState testMethod)
 	{
-		var bluetooth = GameObject.Find("Menu System/ScorePanel/Achievements");
-		var button = bluetooth.GetComponent<UIButton>();
+		var achievements = GameObject.Find("Menu System/ScorePanel/Achievements");
+		var button = achievements.GetComponent<UIButton>();
 		Assert.IsTrue(button.IsHidden(), "Achievements button should be hidden when leaderboards are not supported.");
 		return testMethod.Complete();
 	}
