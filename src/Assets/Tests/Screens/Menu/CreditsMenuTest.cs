@@ -80,15 +80,15 @@ public class CreditsMenuTest : TestScript
 
 	private TestMethodState AssertHelpItem(TestMethodState testMethod, string buttonName, string expectedText)
 	{
-		var gameDesignItem = SHUIRadioBtn.Find(buttonName);
+		var creditsItem = SHUIRadioBtn.Find(buttonName);
 		if (testMethod.timesCalled == 0)
 		{
-			gameDesignItem.SimulateTap();
+			creditsItem.SimulateTap();
 			return testMethod.WaitForSeconds(2);
 		}
 		else
 		{
-			Assert.IsTrue(gameDesignItem.Value, buttonName + " item should be checked.");
+			Assert.IsTrue(creditsItem.Value, buttonName + " item should be checked.");
 			Assert.AreEqual(expectedText, m_creditsText.Text, buttonName + " text should be showing.");
 			return testMethod.Complete();
 		}
