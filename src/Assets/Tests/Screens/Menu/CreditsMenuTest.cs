@@ -32,27 +32,27 @@ public class CreditsMenuTest : TestScript
 
 	public TestMethodState Validate_Game_Design_item(TestMethodState testMethod)
 	{
-		return AssertHelpItem(testMethod, "GameDesign", "Game design\nDaniel Moreira\nMarco Ferreira");
+		return AssertCreditsItem(testMethod, "GameDesign", "Game design\nDaniel Moreira\nMarco Ferreira");
 	}
 
 	public TestMethodState Validate_Art_and_3d_modeling_item(TestMethodState testMethod)
 	{
-		return AssertHelpItem(testMethod, "ArtAnd3DModeling", string.Format(CultureInfo.CurrentUICulture, "{0}\nMarco Ferreira", Texts.ArtAnd3DModeling));
+		return AssertCreditsItem(testMethod, "ArtAnd3DModeling", string.Format(CultureInfo.CurrentUICulture, "{0}\nMarco Ferreira", Texts.ArtAnd3DModeling));
 	}
 
 	public TestMethodState Validate_Programming_item(TestMethodState testMethod)
 	{
-		return AssertHelpItem(testMethod, "Programming", string.Format(CultureInfo.CurrentUICulture, "{0}\nDaniel Moreira", Texts.ProgrammingAndAI));
+		return AssertCreditsItem(testMethod, "Programming", string.Format(CultureInfo.CurrentUICulture, "{0}\nDaniel Moreira", Texts.ProgrammingAndAI));
 	}
 
 	public TestMethodState Validate_Testers_item(TestMethodState testMethod)
 	{
-		return AssertHelpItem(testMethod, "Testers", string.Format(CultureInfo.CurrentUICulture, "{0}\nLaura Silva\nClara Rocha", Texts.Testers));
+		return AssertCreditsItem(testMethod, "Testers", string.Format(CultureInfo.CurrentUICulture, "{0}\nLaura Silva\nClara Rocha", Texts.Testers));
 	}
 
 	public TestMethodState Validate_SoundTrack_item(TestMethodState testMethod)
 	{
-		return AssertHelpItem(testMethod, "SoundTrack", string.Format(CultureInfo.CurrentUICulture, 
+		return AssertCreditsItem(testMethod, "SoundTrack", string.Format(CultureInfo.CurrentUICulture, 
 		                                                              "{0}\nInterloper\nFor the Fallen\nGrammophone Taps\n{1} Peter Holm (music.example)", 
 		                                                              Texts.Soundtrack, 
 		                                                              Texts.By));	
@@ -60,7 +60,7 @@ public class CreditsMenuTest : TestScript
 
 	public TestMethodState Validate_FxSounds_item(TestMethodState testMethod)
 	{
-		return AssertHelpItem(testMethod, "FxSounds", string.Format(CultureInfo.CurrentUICulture, 
+		return AssertCreditsItem(testMethod, "FxSounds", string.Format(CultureInfo.CurrentUICulture, 
 		                                                            "{0}\n{1} alphawave, beatfox, mike, SonicRat, John Rivers, hazelp, quackster42, tcoder, louisbee, \nwavegen, bluefishaudio, ClickClackGo, redcarp, Chasseur de bruits, fxdoc {2} SamTK\n{3} freesound.org", 
 		                                                            Texts.FxSounds,
 		                                                            Texts.By,
@@ -70,7 +70,7 @@ public class CreditsMenuTest : TestScript
 
 	public TestMethodState Validate_Font_item(TestMethodState testMethod)
 	{
-		return AssertHelpItem(testMethod, "Font", string.Format(CultureInfo.CurrentUICulture, 
+		return AssertCreditsItem(testMethod, "Font", string.Format(CultureInfo.CurrentUICulture, 
 		                                                              "{0}\nSears Tower\n{1} Oliver Brandt {2} dafont.com", 
 		                                                              Texts.Font,
 		                                                              Texts.By,
@@ -78,7 +78,7 @@ public class CreditsMenuTest : TestScript
 	}
 
 
-	private TestMethodState AssertHelpItem(TestMethodState testMethod, string buttonName, string expectedText)
+	private TestMethodState AssertCreditsItem(TestMethodState testMethod, string buttonName, string expectedText)
 	{
 		var creditsItem = SHUIRadioBtn.Find(buttonName);
 		if (testMethod.timesCalled == 0)
