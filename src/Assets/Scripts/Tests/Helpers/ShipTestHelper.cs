@@ -72,13 +72,13 @@ namespace iBattleships.Tests.Helpers
 			Assert.AreEqual (rotation.y, euler.y);
 			Assert.AreEqual (rotation.z, euler.z);
 
-			var buildingRender = childGO.GetComponent<MeshRenderer> ();
-			Assert.IsNotNull (buildingRender);
-			Assert.AreEqual (1, buildingRender.materials.Length);
+			var meshRenderer = childGO.GetComponent<MeshRenderer> ();
+			Assert.IsNotNull (meshRenderer);
+			Assert.AreEqual (1, meshRenderer.materials.Length);
 
-			var buildingMaterial = buildingRender.materials[0];
-			Assert.AreEqual (materialName + " (Instance)", buildingMaterial.name);
-			Assert.AreEqual ("Mobile/VertexLit", buildingMaterial.shader.name);
+			var material = meshRenderer.materials[0];
+			Assert.AreEqual (materialName + " (Instance)", material.name);
+			Assert.AreEqual ("Mobile/VertexLit", material.shader.name);
 
 			return childGO;
 		}
