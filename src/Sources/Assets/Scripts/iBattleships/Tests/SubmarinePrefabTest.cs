@@ -31,15 +31,15 @@ public class SubmarinePrefabTest : TestScript {
 		var childTransform = m_submarine.transform.Find(childName);
 		Assert.IsNotNull(childTransform);
 
-		var gameObject = childTransform.gameObject;
-		Assert.AreEqual("Untagged", gameObject.tag);
-		Assert.AreEqual(gameObject.layer, LayerMask.NameToLayer("Ships"));
+		var child = childTransform.gameObject;
+		Assert.AreEqual("Untagged", child.tag);
+		Assert.AreEqual(child.layer, LayerMask.NameToLayer("Ships"));
 
 		Assert.AreEqual(new Vector3(0, 0.75f, 0.6f), childTransform.localPosition);
 		Assert.AreEqual(new Vector3(270, 0, 0), childTransform.localRotation.eulerAngles);
 		Assert.AreEqual(new Vector3(1, 1, 1), childTransform.localScale);
 
-		var meshRenderer = gameObject.GetComponent<MeshRenderer>();
+		var meshRenderer = child.GetComponent<MeshRenderer>();
 		Assert.IsNotNull(meshRenderer);
 		Assert.AreEqual(1, meshRenderer.materials.Length);
 
