@@ -93,15 +93,15 @@ public class HelpMenuTest : TestScript
 
 	private TestMethodState AssertHelpItem(TestMethodState testMethod, string buttonName, string expectedText)
 	{
-		var bonusTypeItem = SHUIRadioBtn.Find(buttonName);
+		var helpItem = SHUIRadioBtn.Find(buttonName);
 		if (testMethod.timesCalled == 0)
 		{
-			bonusTypeItem.SimulateTap();
+			helpItem.SimulateTap();
 			return testMethod.WaitForSeconds(2);
 		}
 		else
 		{
-			Assert.IsTrue(bonusTypeItem.Value, buttonName + " item should be checked.");
+			Assert.IsTrue(helpItem.Value, buttonName + " item should be checked.");
 			Assert.AreEqual(expectedText, m_bonusText.Text, buttonName + " text should be showing.");
 			return testMethod.Complete();
 		}
