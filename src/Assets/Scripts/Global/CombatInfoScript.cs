@@ -14,7 +14,7 @@ public class CombatInfoScript : MonoBehaviour {
 		get { return Time.timeSinceLevelLoad - this.m_timeWhenCombatStart; }
 	}
 
-	public bool Ocurring { get; private set; }
+	public bool Occurring { get; private set; }
 	
 	public CombatInfoScript () {
 		Instance = this;
@@ -27,11 +27,11 @@ public class CombatInfoScript : MonoBehaviour {
 	private void OnCombatStart () {		
 		CurrentTurn = 1;
 		m_timeWhenCombatStart = Time.timeSinceLevelLoad;
-		Ocurring = true;
+		Occurring = true;
 	}
 	
 	private void OnGameOver() {
-		Ocurring = false;
+		Occurring = false;
 	}
 	
 	private void OnTurnChanged() {

@@ -58,7 +58,7 @@ public interface ITextGlobalization
 	string EnemyIsManualDeployingHisShips { get; }
 	string GameOver { get; }
 	string YouLoseInTurns { get; }
-	string YouWonInturns { get; }
+	string YouWonInTurns { get; }
 	string TryNextLevel { get; }
 	string PlayAgain { get; }
 	string Retry { get; }

@@ -152,7 +152,7 @@ public class PtBrTextGlobalization : ITextGlobalization
 	public string Paused {get{ return "Pausado";} }
 	public string GameOver {get{ return "Game Over";} }
 	public string YouLoseInTurns { get { return "Você perdeu em {0} turnos!"; } }
-	public string YouWonInturns { get { return "Você venceu em {0} turnos!"; } }
+	public string YouWonInTurns { get { return "Você venceu em {0} turnos!"; } }
 	public string TryNextLevel { get { return "Próximo nível!"; } }
 	public string PlayAgain { get { return "Jogue novamente!"; } }
 	public string Retry { get { return "Tente novamente!"; } }
@@ -169,7 +169,7 @@ public class PtBrTextGlobalization : ITextGlobalization
 	public string ReviewQuestion { get { return "Você já jogou {0} batalhas.\n\nGostaria de nos contar o que você gostou neste jogo? (App Store Review)";}}
 	public string Yes { get { return "Sim";} }
 	public string RememberMeLater { get { return "Lembre-me mais tarde";} }
-	public string DontAksAgain { get { return "Não me pergunte novamente!";} }
+	public string DontAskAgain { get { return "Não me pergunte novamente!";} }
 
 	public string WonSingleplayerNotification { get { return "venceu o nível {0} em {1} turnos no {2}. Você pode fazer melhor? - {3}"; } }
 	public string WonMultiplayerNotification { get { return "venceu {0} em {1} turnos no {2}. Você pode fazer melhor? - {3}"; } }

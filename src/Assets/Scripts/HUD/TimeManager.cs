@@ -8,7 +8,7 @@ public static class TimeManager {
         {
             if ((Application.platform != RuntimePlatform.OSXEditor) &&
                 LevelLoaderScript.IsBoardScene() &&
-                CombatInfoScript.Instance.Ocurring
+                CombatInfoScript.Instance.Occurring
             ) {
                 Pause(true);
             }

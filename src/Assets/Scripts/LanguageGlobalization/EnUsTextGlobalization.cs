@@ -292,7 +292,7 @@ public class EnUsTextGlobalization : ITextGlobalization
 		get {return "You lose in {0} turns!";}
 	}
 
-	public string YouWonInturns
+	public string YouWonInTurns
 	{
 		get {return "You won in {0} turns!";}
 	}
@@ -372,7 +372,7 @@ public class EnUsTextGlobalization : ITextGlobalization
 		get {return "Remember me later";}
 	}
 
-	public string DontAksAgain
+	public string DontAskAgain
 	{
 		get {return "Don't ask me again!";}
 	}

@@ -72,7 +72,7 @@ public class NPCHardAI : INonPlayerCharacterAI
 				} else if (currentBonus is ForceFieldBonus) {
 						UseForceFieldBonus (currentBonus as ForceFieldBonus, input);
 				} else if (currentBonus is GhostShipBonus) {
-						UserGhostShipBonus (currentBonus as GhostShipBonus, input);
+						UseGhostShipBonus (currentBonus as GhostShipBonus, input);
 				} else if (currentBonus is CrossFireBonus) {
 						UseCrossFireBonus (currentBonus as CrossFireBonus, input);
 				} else if (currentBonus is FullDamageBonus) {
@@ -224,7 +224,7 @@ public class NPCHardAI : INonPlayerCharacterAI
 				Fire (input);
 		}
 
-		protected virtual void UserGhostShipBonus (GhostShipBonus bonus, NPCInputInfo input)
+		protected virtual void UseGhostShipBonus (GhostShipBonus bonus, NPCInputInfo input)
 		{
 				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
 				Fire (input);

@@ -45,7 +45,7 @@ public class NPCMediumAI : NPCHardAI
 				base.UseMultiFireBonus (multiFireBonus, input);
 		}
 
-		protected override void UserGhostShipBonus (GhostShipBonus bonus, NPCInputInfo input)
+		protected override void UseGhostShipBonus (GhostShipBonus bonus, NPCInputInfo input)
 		{
 				BonusBarController.EnemyBonusBarController.ExecuteCurrentBonus ();
 				Fire (input);

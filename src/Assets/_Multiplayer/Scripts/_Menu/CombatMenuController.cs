@@ -29,7 +29,7 @@ public class CombatMenuController : UnityEngine.MonoBehaviour
 
     private void OnResumed()
     {
-        if (CombatInfoScript.Instance.Ocurring)
+        if (CombatInfoScript.Instance.Occurring)
         {
             UIPanelManager.instance.BringInImmediate("CombatPanel");
         }

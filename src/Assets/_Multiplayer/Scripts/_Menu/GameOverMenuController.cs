@@ -82,7 +82,7 @@ public class GameOverMenuController : SHMenuControllerBase
         {
             // Has won!
             m_playerHasWon = true;
-            SubTitle.Text = string.Format(globalization.YouWonInturns,
+            SubTitle.Text = string.Format(globalization.YouWonInTurns,
                 CombatInfoScript.Instance.CurrentTurn);
             RatingMessage.Text = string.Format(globalization.NewRating,
                 PlayerInfo.Rating);

@@ -13,11 +13,11 @@ public class MultiplayerStatusMenuController : SHMenuControllerBase
 	public SpriteText Message;
 	public UIButton BackToMainMenu;
 
-	public static bool IsShowning;
+	public static bool IsShowing;
 
 	private void Awake ()
 	{
-		IsShowning	= false;
+		IsShowing	= false;
 
 		if (LevelLoaderScript.Instance.GameMode == GameMode.SinglePlayer) {
 			DestroyPanel ();
@@ -41,7 +41,7 @@ public class MultiplayerStatusMenuController : SHMenuControllerBase
 	private void OnCombatStart ()
 	{
 		Panel.Dismiss ();
-		IsShowning	= false;
+		IsShowing	= false;
 	}
 
 	private void OnGameOver ()
@@ -77,7 +77,7 @@ public class MultiplayerStatusMenuController : SHMenuControllerBase
 		UIPanelManager.instance.Dismiss ();
 		Panel.BringIn ();
 
-		IsShowning	= true;
+		IsShowing	= true;
 	}
 
 	private void DestroyPanel ()

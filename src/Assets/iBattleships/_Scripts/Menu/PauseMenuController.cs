@@ -51,7 +51,7 @@ public class PauseMenuController : SHMenuControllerBase
 
 	private void OnPaused (bool playerHasPaused)
 	{
-		if (CombatInfoScript.Instance.Ocurring) {
+		if (CombatInfoScript.Instance.Occurring) {
 			Globalize ();
 
 			if (playerHasPaused) {
